@@ -1,0 +1,65 @@
+namespace HutongGames.PlayMaker.Actions
+{
+	/// <summary>
+	/// Global leaderboard page from startPosition, limited to maxResultsCount. Results replace
+	/// leaderBoard; errors fire errorEvent without calling Finish.
+	/// </summary>
+	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Client")]
+	[Tooltip("Retrieves a list of ranked users for the given statistic, starting from the indicated point in the leaderboard.")]
+	public class PVUEActionsClientGetLeaderboard : FsmStateAction
+	{
+		[ActionSection("Request Properties")]
+		[RequiredField]
+		[Tooltip("Statistic used to rank friends for this leaderboard.")]
+		public FsmString statisticName;
+		[RequiredField]
+		[Tooltip("Position in the leaderboard to start this listing (defaults to the first entry).")]
+		public FsmInt startPosition;
+		[Tooltip("Maximum number of entries to retrieve. Default 10, maximum 100.")]
+		public FsmInt maxResultsCount;
+
+		[ActionSection("Response Properties")]
+		[Tooltip("Ordered list of leaderboard entries. (Read Only)")]
+		[ArrayEditor(typeof(PelriRixAssets.ClientModels.PlayerLeaderboardEntry))]
+		public FsmArray leaderBoard;
+
+		[ActionSection("Miscellaneous Properties")]
+		[Tooltip("Gets the error string fired.")]
+		public FsmString error;
+		[Tooltip("Turn on the provide the debug info.")]
+		public bool log;
+		[Tooltip("Fire this event when a Login error is received.")]
+		public FsmEvent errorEvent;
+
+		public override void OnEnter()
+		{
+			PlayFab.PlayFabClientAPI.GetLeaderboard(new PlayFab.ClientModels.GetLeaderboardRequest
+			{
+				StatisticName = statisticName.Value,
+				StartPosition = startPosition.Value,
+				MaxResultsCount = maxResultsCount.Value
+			}, result =>
+			{
+				// Check how many are need to be loaded
+				var TheArray = new PelriRixAssets.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				// Wraps entries in ScriptableObjects, in order, so the typed FsmArray can hold
+				// them.
+				for (int i = 0; i < result.Leaderboard.Count; i++)
+				{
+					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.PlayerLeaderboardEntry>();
+					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
+				}
+				leaderBoard.Values = TheArray;
+
+				if (log)
+					UnityEngine.Debug.Log($"PVUELog - Getting Leaderboard was successful (Client)!");
+				Finish(); // Close the action
+			}, error =>
+			{
+				UnityEngine.Debug.Log($"PVUELog - There was an error Getting Leaderboard (Client)! The error is: '{error.Error}'!");
+				this.error.Value = error.Error.ToString();
+				Fsm.Event(errorEvent);
+			});
+		}
+	}
+}

@@ -1,0 +1,66 @@
+namespace HutongGames.PlayMaker.Actions
+{
+	/// <summary>
+	/// Global leaderboard centered on playfabID, or on the signed-in player when it is empty.
+	/// Success replaces leaderBoard; errors fire errorEvent and leave the action open.
+	/// </summary>
+	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Client")]
+	[Tooltip("Retrieves a list of ranked users for the given statistic, centered on the requested player. If PlayFabId is empty or null will return currently logged in user.")]
+	public class PVUEActionsClientGetLeaderboardAroundPlayer : FsmStateAction
+	{
+		[ActionSection("Request Properties")]
+		[RequiredField]
+		[Tooltip("Statistic used to rank friends for this leaderboard.")]
+		public FsmString statisticName;
+		[Tooltip("PlayFab unique identifier of the user to center the leaderboard around. If null will center on the logged in user.")]
+		public FsmString playfabID;
+		[Tooltip("Maximum number of entries to retrieve. Default 10, maximum 100.")]
+		public FsmInt maxResultsCount;
+
+		[ActionSection("Response Properties")]
+		[Tooltip("Ordered list of leaderboard entries. (Read Only)")]
+		[ArrayEditor(typeof(PelriRixAssets.ClientModels.PlayerLeaderboardEntry))]
+		public FsmArray leaderBoard;
+
+		[ActionSection("Miscellaneous Properties")]
+		[Tooltip("Gets the error string fired.")]
+		public FsmString error;
+		[Tooltip("Turn on the provide the debug info.")]
+		public bool log;
+		[Tooltip("Fire this event when a Login error is received.")]
+		public FsmEvent errorEvent;
+
+		public override void OnEnter()
+		{
+			PlayFab.PlayFabClientAPI.GetLeaderboardAroundPlayer(new PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest
+			{
+				PlayFabId = playfabID.Value,
+				StatisticName = statisticName.Value,
+				MaxResultsCount = maxResultsCount.Value
+			}, result =>
+			{
+				// Check how many are need to be loaded
+				var TheArray = new PelriRixAssets.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				// One new wrapper per entry, in the service's order; an empty result gives an
+				// empty array.
+				for (int i = 0; i < result.Leaderboard.Count; i++)
+				{
+					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.PlayerLeaderboardEntry>();
+					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
+				}
+				leaderBoard.Values = TheArray;
+
+				// This message matches the friend-around-player action's text, so the log alone
+				// does not tell the two apart.
+				if (log)
+					UnityEngine.Debug.Log($"PVUELog - Getting Leaderboard Around Player was successful (Client)!");
+				Finish(); // Close the action
+			}, error =>
+			{
+				UnityEngine.Debug.Log($"PVUELog - There was an error Getting Leaderboard Around Player (Client)! The error is: '{error.Error}'!");
+				this.error.Value = error.Error.ToString();
+				Fsm.Event(errorEvent);
+			});
+		}
+	}
+}

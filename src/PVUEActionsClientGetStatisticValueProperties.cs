@@ -1,0 +1,127 @@
+using HutongGames.PlayMaker;
+using WeltaLin.ClientModels;
+using PlayFab.ClientModels;
+using System;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Copies one stored statistic into state variables and keeps the wrapper in a second object
+    /// variable.
+    /// </summary>
+    [TooltipAttribute("Retrieves the Statistic Value properties."), ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
+    public class PVUEActionsClientGetStatisticValueProperties : FsmStateAction
+    {
+        #region Unity Editor Variables
+
+        /// <summary>
+        /// Request Properties
+        /// </summary>
+
+        [ActionSection("Request Properties"), UIHint(UIHint.Variable)]
+        [TooltipAttribute("Stored properties of Statistic Value.")]
+        [ObjectType(typeof(WeltaLin.ClientModels.StatisticValue))]
+        public FsmObject statistics;
+
+        // --------------------------------------------------------------------------------
+        #region Response Data
+
+        [ActionSection("Response Properties")]
+
+        /// <summary>
+        /// Name
+        /// </summary>
+        [TooltipAttribute("Unique name of the statistic. (Read Only)")]
+        public FsmString statisticName;
+
+        /// <summary>
+        /// Value
+        /// </summary>
+        [TooltipAttribute("Statistic value for the player. (Read Only)")]
+        public FsmInt value;
+
+        /// <summary>
+        /// Version
+        /// </summary>
+        [TooltipAttribute("For updates to an existing statistic value for a player, the version of the statistic when it was loaded. (Read Only)")]
+        public FsmInt version;
+
+        #endregion
+
+        #region Store Data
+
+        /// <summary>
+        /// Store Data
+        /// </summary>
+
+        /// <summary>
+        /// Statistic Value
+        /// </summary>
+        [UIHint(UIHint.Variable)]
+        [TooltipAttribute("Store the current Statistic Value Info.")]
+        [ObjectType(typeof(WeltaLin.ClientModels.StatisticValue))]
+        public FsmObject storeStatistics;
+
+        #endregion
+
+        #region Miscellaneous
+
+        /// <summary>
+        /// Miscellaneous
+        /// </summary>
+
+        [ActionSection("Miscellaneous Properties")]
+
+        /// <summary>
+        /// Error.
+        /// </summary>
+        [TooltipAttribute("Gets the error string fired.")]
+        public FsmString error;
+
+        /// <summary>
+        /// Log.
+        /// </summary>
+        [TooltipAttribute("Turn on the provide the debug info.")]
+        public bool log;
+
+        /// <summary>
+        /// Login Error Event.
+        /// </summary>
+        [TooltipAttribute("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+        #endregion
+
+        #endregion
+
+        #region Unity Functions
+
+        /// <summary>
+        /// Code that runs on entering the state.
+        /// </summary>
+        public override void OnEnter()
+        {
+            // Null when the object variable is empty or holds another type, and then the next line
+            // throws.
+            var playfabStatistics = statistics.Value as WeltaLin.ClientModels.StatisticValue;
+            var statistics_PlayFab = playfabStatistics.statisticValue;
+
+            statisticName.Value = statistics_PlayFab.StatisticName;
+            // Convert.ToInt32 throws OverflowException when the source is outside the Int32 range.
+            // For an Int32 source it passes the value through unchanged, for example 150 stays
+            // 150.
+            value.Value = Convert.ToInt32(statistics_PlayFab.Value);
+            // Version goes through the same conversion, so the same overflow rule holds.
+            version.Value = Convert.ToInt32(statistics_PlayFab.Version);
+
+            // Store the object
+            storeStatistics.Value = playfabStatistics;
+                    
+            // End the function
+            Finish();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using HutongGames.PlayMaker;
+using PlayFab.ClientModels;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// An empty keys array is sent as null, which asks the service for every title data key.
+    /// </summary>
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Client")]
+    [Tooltip("Retrieves the key-value store of custom title settings.")]
+    public class PVUEActionsClientGetTitleData : FsmStateAction
+    {
+        [ActionSection("Request Properties")]
+        [RequiredField]
+        [Tooltip("Specific keys to search for in the title data (leave null to get all keys).")]
+		[ArrayEditor(VariableType.String)]
+        public FsmArray keys;
+		
+        [ActionSection("Response Properties")]
+        [ArrayEditor(VariableType.String)]
+        [Tooltip("Title specific data for this title. Key of Key-Value Pair (Read Only)")]
+		public FsmArray Data_Keys;
+		
+        [ArrayEditor(VariableType.String)]
+        [Tooltip("Title specific data for this title. Value of Key-Value Pair. (Read Only)")]
+		public FsmArray Data_Values;
+
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+        public override void OnEnter()
+        {
+			List<string> searchKeys = null;
+			if (keys.Values.Length != 0)
+			{
+				// This works only when the array's storage is a string array. Otherwise the cast
+				// yields null and the list constructor throws.
+				searchKeys = new List<string>(keys.Values as string[]);
+			}
+			
+            PlayFab.PlayFabClientAPI.GetTitleData(new GetTitleDataRequest()
+            {
+                Keys = searchKeys
+            }, result =>
+            {
+                // Both lists come from the same dictionary, so Data_Keys[i] pairs with
+                // Data_Values[i].
+                List<string> list_0 = new List<string>(result.Data.Keys);
+                Data_Keys.Values = list_0.ToArray();
+                List<string> list_1 = new List<string>(result.Data.Values);
+                Data_Values.Values = list_1.ToArray();
+                if (log == true)
+                {
+                    UnityEngine.Debug.Log("PVUELog - Getting Title Data was successful (Client)!");
+                }
+                Finish();
+            }, errorCall =>
+            {
+                UnityEngine.Debug.Log("PVUELog - There was an error Getting Title Data (Client)! The error is: '" + errorCall.Error + "'!");
+                error.Value = errorCall.Error.ToString();
+                Fsm.Event(errorEvent);
+            }, null, null);
+        }
+    }
+}

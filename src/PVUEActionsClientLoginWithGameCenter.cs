@@ -1,0 +1,106 @@
+using System;
+using PlayFab;
+using PlayFab.ClientModels;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Signs in with a Game Center player ID. The action stores the session data, raises newAccount
+    /// or existingAccount, and finishes. On failure it raises errorEvent.
+    /// </summary>
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Client")]
+    [Tooltip("Signs the user in using an iOS Game Center player identifier.")]
+    public class PVUEActionsClientLoginWithGameCenter : FsmStateAction
+    {
+        [ActionSection("Request Properties")]
+
+        [RequiredField]
+        [Tooltip("The Title Id of the Game (Get from Playfab Game Manager).")]
+        public FsmString titleID;
+
+        [RequiredField]
+        [Tooltip("Unique Game Center player id.")]
+        public FsmString playerID;
+
+        [Tooltip("Automatically create a PlayFab account if one is not currently linked to this Steam account.")]
+        public FsmBool createAccount;
+
+
+        [ActionSection("Response Properties")]
+
+        [Tooltip("Unique token authorizing the user and game at the server level, for the current session. (Read Only)")]
+        public FsmString sessionTicket;
+
+        [Tooltip("Player's unique PlayFabId. (Read Only)")]
+        public FsmString playFabId;
+
+        [Tooltip("Provides the last login time of the player. If there was no previous login, then it's DateTime.MinValue. (Read Only)")]
+        public FsmString lastLoginTime;
+
+        [Tooltip("Set whether this player is eligible for ad tracking. (Read Only)")]
+        public FsmBool userSettingsAdTracking;
+
+
+        [ActionSection("Miscellaneous Properties")]
+
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+
+        [Tooltip("Fire this event when the Account is new.")]
+        public FsmEvent newAccount;
+
+        [Tooltip("Fire this event when the Account is already existing.")]
+        public FsmEvent existingAccount;
+
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+
+        public override void OnEnter()
+        {
+            // Sets the SDK-wide title ID before the login request.
+            PlayFabSettings.TitleId = titleID.Value;
+            PlayFabClientAPI.LoginWithGameCenter(new LoginWithGameCenterRequest
+            {
+                TitleId = titleID.Value,
+                PlayerId = playerID.Value,
+                CreateAccount = createAccount.Value
+            }, result =>
+            {
+                //Save Data
+                playFabId.Value = result.PlayFabId;
+                // Written only on success.
+                sessionTicket.Value = result.SessionTicket;
+                userSettingsAdTracking.Value = result.SettingsForUser.NeedsAttribution;
+                // Stored as culture-formatted text.
+                lastLoginTime.Value = result.LastLoginTime.ToString();
+
+                if (log) { Debug.Log("PVUELog - Logging In With GameCenter was successful (Client)!"); }
+
+                // The account event is sent before Finish.
+                if (result.NewlyCreated)
+                {
+                    if (log) { Debug.Log("PVUELog - This is a new account!"); }
+                    Fsm.Event(newAccount);
+                }
+                else
+                {
+                    if (log) { Debug.Log("PVUELog - This is an existing account!"); }
+                    Fsm.Event(existingAccount);
+                }
+
+                Finish();
+            }, errorCall =>
+            {
+                // Always logged. The state stays active for errorEvent.
+                Debug.Log("PVUELog - There was an error Logging In With GameCenter (Client)! The error is: '" + errorCall.Error + "'!");
+                error.Value = errorCall.Error.ToString();
+                Fsm.Event(errorEvent);
+            });
+        }
+    }
+}
