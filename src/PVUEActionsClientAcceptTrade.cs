@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.TradeInfo))]
 		[Tooltip("Details about trade which was just accepted. (Read Only)")]
         public FsmObject tradeInfo;
 
@@ -53,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // A new wrapper is created per call and replaces whatever object the variable
                 // held.
-                PelriRixAssets.ClientModels.TradeInfo tradeInfo_ = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                WeltaLin.ClientModels.TradeInfo tradeInfo_ = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                 tradeInfo_.tradeInfo = result.Trade;
                 tradeInfo.Value = tradeInfo_;
                 if (log == true)

@@ -2,7 +2,7 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -32,7 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("Details about trade which was just canceled. (Read Only)")]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.TradeInfo))]
         public FsmObject tradeInfo;
         #endregion
 
@@ -63,7 +63,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // FsmObject can hold only a UnityEngine.Object, so the PlayFab trade model is
                 // wrapped in a new TradeInfo instance on every successful call.
-                PelriRixAssets.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                WeltaLin.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                 tradeFound.tradeInfo = result.Trade;
 
                 //Save the information found at the API call, and return the success debug if enabled.

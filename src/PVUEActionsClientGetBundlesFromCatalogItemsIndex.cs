@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using WeltaLin.Utility;
 using System.Collections.Generic;
 using PlayFab;
 using PlayFab.ClientModels;

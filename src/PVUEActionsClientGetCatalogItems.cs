@@ -1,6 +1,6 @@
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -18,7 +18,7 @@ namespace HutongGames.PlayMaker.Actions
 		
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.CatalogItem))]
         [Tooltip("User statistics for the requested user. (Read Only)")]
         public FsmArray catalog;
         
@@ -39,12 +39,12 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // The array is sized to the returned catalog, so an empty catalog leaves an empty
                 // array rather than null.
-                PelriRixAssets.ClientModels.CatalogItem[] catalogItems = new PelriRixAssets.ClientModels.CatalogItem[result.Catalog.Count];
+                WeltaLin.ClientModels.CatalogItem[] catalogItems = new WeltaLin.ClientModels.CatalogItem[result.Catalog.Count];
                 for (int i = 0; i < result.Catalog.Count; i++)
                 {
                     // CreateInstance makes a fresh object on every call, so each run replaces the
                     // previous wrappers instead of reusing them.
-                    catalogItems[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.CatalogItem>();
+                    catalogItems[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.CatalogItem>();
                     catalogItems[i].catalogItem = result.Catalog[i];
                 }
                 // The whole array is replaced at once. Other actions index into it by position, in

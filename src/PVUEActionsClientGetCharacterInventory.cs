@@ -4,7 +4,6 @@ using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
 using WeltaLin.ClientModels;
-using ConditionalExpression;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using WeltaLin.Utility;
 using PlayFab;
 using PlayFab.ClientModels;
 using WeltaLin.ClientModels;

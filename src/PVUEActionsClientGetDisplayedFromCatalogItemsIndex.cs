@@ -1,6 +1,6 @@
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
     {
         [ActionSection("Request Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.CatalogItem))]
         [Tooltip("Which catalog is being requested?")]
         public FsmArray catalog;
 
@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The index must be within the array, and the element must be a CatalogItem wrapper.
             // If not, this throws out of range or dereferences null.
-            PlayFab.ClientModels.CatalogItem itemDisplay = (catalog.Values[index.Value] as PelriRixAssets.ClientModels.CatalogItem).catalogItem;
+            PlayFab.ClientModels.CatalogItem itemDisplay = (catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem).catalogItem;
 
             displayName.Value = itemDisplay.DisplayName;
 			description.Value = itemDisplay.Description;

@@ -24,7 +24,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
 		[Tooltip("Ordered list of leaderboard entries. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.PlayerLeaderboardEntry))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.PlayerLeaderboardEntry))]
 		public FsmArray leaderBoard;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -47,13 +47,13 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new PelriRixAssets.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				var TheArray = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
 				// The array is sized from the result count, so an empty board gives an empty
 				// array.
 				for (int i = 0; i < result.Leaderboard.Count; i++)
 				{
 					// New wrappers are created per call and are not destroyed by this action.
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.PlayerLeaderboardEntry>();
+					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
 					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
 				}
 				leaderBoard.Values = TheArray;

@@ -16,7 +16,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection("Response Properties")]
 		[Tooltip("Array of friends found. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.FriendInfo))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.FriendInfo))]
 		public FsmArray friends;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -37,13 +37,13 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new PelriRixAssets.ClientModels.FriendInfo[result.Friends.Count];
+				var TheArray = new WeltaLin.ClientModels.FriendInfo[result.Friends.Count];
 				// Array length matches the result count, so an empty friend list yields an empty
 				// array rather than null.
 				for (int i = 0; i < result.Friends.Count; i++)
 				{
 					// New wrappers are created on every call; earlier ones are not destroyed here.
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.FriendInfo>();
+					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.FriendInfo>();
 					TheArray[i].friendInfo = result.Friends[i];
 				}
 				friends.Values = TheArray;

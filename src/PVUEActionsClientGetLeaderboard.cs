@@ -20,7 +20,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection("Response Properties")]
 		[Tooltip("Ordered list of leaderboard entries. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.PlayerLeaderboardEntry))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.PlayerLeaderboardEntry))]
 		public FsmArray leaderBoard;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -41,12 +41,12 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new PelriRixAssets.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				var TheArray = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
 				// Wraps entries in ScriptableObjects, in order, so the typed FsmArray can hold
 				// them.
 				for (int i = 0; i < result.Leaderboard.Count; i++)
 				{
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.PlayerLeaderboardEntry>();
+					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
 					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
 				}
 				leaderBoard.Values = TheArray;

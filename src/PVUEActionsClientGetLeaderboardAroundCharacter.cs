@@ -5,7 +5,6 @@ using PlayFab;
 using PlayFab.ClientModels;
 
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -31,12 +31,12 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("The trades for this player which are currently available to be accepted. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.TradeInfo))]
         public FsmArray openedTrades;
 
         [UIHint(UIHint.Variable)]
         [Tooltip("History of trades which this player has accepted. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.TradeInfo))]
         public FsmArray acceptedTrades;
         #endregion
 
@@ -67,23 +67,23 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // Each array is sized to its list's count, so an empty list stores an empty array
                 // rather than leaving the old contents in place.
-                PelriRixAssets.ClientModels.TradeInfo[] openTrades = new PelriRixAssets.ClientModels.TradeInfo[result.OpenedTrades.Count];
+                WeltaLin.ClientModels.TradeInfo[] openTrades = new WeltaLin.ClientModels.TradeInfo[result.OpenedTrades.Count];
 
                 for (int i = 0; i < result.OpenedTrades.Count; i++)
                 {
                     // Every trade gets its own TradeInfo instance, because the array holds
                     // UnityEngine.Object values and the PlayFab trade model is a plain class.
-                    openTrades[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                    openTrades[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                     openTrades[i].tradeInfo = result.OpenedTrades[i]; 
                 }
 
                 openedTrades.Values = openTrades;
 
-                PelriRixAssets.ClientModels.TradeInfo[] acceptTrades = new PelriRixAssets.ClientModels.TradeInfo[result.AcceptedTrades.Count];
+                WeltaLin.ClientModels.TradeInfo[] acceptTrades = new WeltaLin.ClientModels.TradeInfo[result.AcceptedTrades.Count];
 
                 for (int i = 0; i < result.AcceptedTrades.Count; i++)
                 {
-                    acceptTrades[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                    acceptTrades[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                     acceptTrades[i].tradeInfo = result.AcceptedTrades[i]; 
                 }
 

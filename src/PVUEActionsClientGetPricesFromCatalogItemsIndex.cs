@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
     {
         [ActionSection("Request Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.CatalogItem))]
         [Tooltip("Which catalog is being requested?")]
         public FsmArray catalog;
 
@@ -44,7 +44,7 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            PlayFab.ClientModels.CatalogItem itemCurrency = (catalog.Values[index.Value] as PelriRixAssets.ClientModels.CatalogItem).catalogItem;
+            PlayFab.ClientModels.CatalogItem itemCurrency = (catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem).catalogItem;
             
             //Virtual Currency
             List<string> keys = new List<string>(itemCurrency.VirtualCurrencyPrices.Keys);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
     {
         [ActionSection("Request Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.CatalogItem))]
         [Tooltip("Which catalog is being requested?")]
         public FsmArray catalog;
         
@@ -45,7 +45,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // The index must be within the array, or this throws before any output is written.
-            PlayFab.ClientModels.CatalogItem itemProperty = (catalog.Values[index.Value] as PelriRixAssets.ClientModels.CatalogItem).catalogItem;
+            PlayFab.ClientModels.CatalogItem itemProperty = (catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem).catalogItem;
 
             itemID.Value = itemProperty.ItemId;
             itemClass.Value = itemProperty.ItemClass;

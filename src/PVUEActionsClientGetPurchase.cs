@@ -3,7 +3,6 @@ using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
 using WeltaLin.ClientModels;
-using ConditionalExpression;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -32,7 +32,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmArray Data_Keys;
 
         [Tooltip("Data for the requested keys. Value (Object) in Key-Value pair.")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.SharedGroupDataRecord), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.SharedGroupDataRecord), "", 0, 0, 65536)]
         public FsmArray Data_Values;
 
         [Tooltip("List of PlayFabId identifiers for the members of this group, if requested.")]
@@ -77,12 +77,12 @@ namespace HutongGames.PlayMaker.Actions
                 var valuesTemp = new List<PlayFab.ClientModels.SharedGroupDataRecord>(result.Data.Values);
 
                 Data_Keys.Values = keysTemp.ToArray();
-                var valuesScriptables = new PelriRixAssets.ClientModels.SharedGroupDataRecord[valuesTemp.Count];
+                var valuesScriptables = new WeltaLin.ClientModels.SharedGroupDataRecord[valuesTemp.Count];
                 for (int i = 0; i < valuesTemp.Count; i++)
                 {
                     // Each record is wrapped in a new ScriptableObject to fit the
                     // SharedGroupDataRecord array type the editor declares.
-                    valuesScriptables[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.SharedGroupDataRecord>();
+                    valuesScriptables[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.SharedGroupDataRecord>();
                     valuesScriptables[i].sharedGroupDataRecord = valuesTemp[i];
                 }
 

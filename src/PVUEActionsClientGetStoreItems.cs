@@ -1,6 +1,6 @@
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.StoreItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.StoreItem))]
         [Tooltip("Array of items which can be purchased from this store. (Read Only)")]
         public FsmArray store;
         
@@ -48,10 +48,10 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // The output array is sized to the returned store, so an empty store gives an
                 // empty array.
-                PelriRixAssets.ClientModels.StoreItem[] storeItems = new PelriRixAssets.ClientModels.StoreItem[result.Store.Count];
+                WeltaLin.ClientModels.StoreItem[] storeItems = new WeltaLin.ClientModels.StoreItem[result.Store.Count];
                 for(int i = 0; i < result.Store.Count; i++)
                 {
-                    storeItems[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.StoreItem>();
+                    storeItems[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.StoreItem>();
                     storeItems[i].storeItem = result.Store[i];
                 }
                 // Replacing the array drops wrappers from any previous run, and their order

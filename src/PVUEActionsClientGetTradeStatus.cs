@@ -2,7 +2,7 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -40,7 +40,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("Information about the requested trade. (Read Only)")]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.TradeInfo))]
         public FsmObject tradeInfo;
         #endregion
 
@@ -71,7 +71,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // FsmObject holds only UnityEngine.Object values, so the trade model is wrapped in
                 // a new TradeInfo. Each success replaces whatever tradeInfo held before.
-                PelriRixAssets.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                WeltaLin.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                 tradeFound.tradeInfo = result.Trade;
 
                 //Save the information found at the API call, and return the success debug if enabled.

@@ -82,7 +82,7 @@ namespace HutongGames.PlayMaker.Actions
                 //Save Data
                 playFabID.Value = result.PlayFabId;
                 sessionTicket.Value = result.SessionTicket;
-                result.SettingsForUser.NeedsAttribution = userSettingsAdTracking.Value;
+                userSettingsAdTracking.Value = result.SettingsForUser.NeedsAttribution;
                 // Stored as culture-formatted text.
                 lastLoginTime.Value = result.LastLoginTime.ToString();
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -41,7 +41,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("Details about trade which was just accepted. (Read Only)")]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.TradeInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.TradeInfo))]
         public FsmObject tradeInfo;
         #endregion
 
@@ -80,7 +80,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // FsmObject holds only UnityEngine.Object values, so the returned trade is wrapped
                 // in a new TradeInfo instance on every success.
-                PelriRixAssets.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TradeInfo>();
+                WeltaLin.ClientModels.TradeInfo tradeFound = ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
                 tradeFound.tradeInfo = result.Trade;
 
                 //Save the information found at the API call, and return the success debug if enabled.

@@ -22,7 +22,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
 		[Tooltip("Statistics to return.")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.StatisticUpdate))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.StatisticUpdate))]
 		public FsmArray statistics;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -49,12 +49,12 @@ namespace HutongGames.PlayMaker.Actions
 				TheStats[i].Value = values[i].Value;
 			}
 			// Check how many are need to be loaded
-			var TheArray = new PelriRixAssets.ClientModels.StatisticUpdate[TheStats.Count];
+			var TheArray = new WeltaLin.ClientModels.StatisticUpdate[TheStats.Count];
 			for (int i = 0; i < TheStats.Count; i++)
 			{
 				// Each entry is a new ScriptableObject created per run; the action does not
 				// destroy earlier ones.
-				TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.StatisticUpdate>();
+				TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.StatisticUpdate>();
 				TheArray[i].statisticUpdate = TheStats[i];
 			}
 			// Replaces the whole array, so an empty statisticNames leaves the variable with zero

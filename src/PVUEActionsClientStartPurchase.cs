@@ -25,7 +25,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [RequiredField]
         [Tooltip("Array of items to purchase.")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.ItemPurchaseRequest), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.ItemPurchaseRequest), "", 0, 0, 65536)]
         public FsmArray items;
 
         [ActionSection("Response Properties")]
@@ -33,11 +33,11 @@ namespace HutongGames.PlayMaker.Actions
         public FsmString orderID;
 
         [Tooltip("Array of items to purchase.")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.CartItem), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.CartItem), "", 0, 0, 65536)]
         public FsmArray contents;
 
         [Tooltip("Array of items to purchase.")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.PaymentOption), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.PaymentOption), "", 0, 0, 65536)]
         public FsmArray paymentOptions;
 
         [Tooltip("Current virtual currency totals for the user. Key in Key-Value pair. (Read Only)")]
@@ -61,11 +61,11 @@ namespace HutongGames.PlayMaker.Actions
         // Code that runs on entering the state.
         public override void OnEnter()
         {
-            //Casting for PelriRixAssets.ClientModels.ItemPurchaseRequest
+            //Casting for WeltaLin.ClientModels.ItemPurchaseRequest
             var tempItems = new List<PlayFab.ClientModels.ItemPurchaseRequest>();
             // The "as" cast gives null when the array does not hold this exact element type, and
             // the Length read below then throws before any request is sent.
-            var pelririxItems = items.Values as PelriRixAssets.ClientModels.ItemPurchaseRequest[];
+            var pelririxItems = items.Values as WeltaLin.ClientModels.ItemPurchaseRequest[];
 
             // One entry per editor item, so an empty items array sends a purchase request with no
             // items.
@@ -111,14 +111,14 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.PlayFabClientAPI.StartPurchase(request, (result) =>
             {
                 //Formatting data for PelriRix scriptable types
-                var contentsTemp = new PelriRixAssets.ClientModels.CartItem[result.Contents.Count];
-                var paymentOptionsTemp = new PelriRixAssets.ClientModels.PaymentOption[result.PaymentOptions.Count];
+                var contentsTemp = new WeltaLin.ClientModels.CartItem[result.Contents.Count];
+                var paymentOptionsTemp = new WeltaLin.ClientModels.PaymentOption[result.PaymentOptions.Count];
 
                 for (int i = 0; i < result.Contents.Count; i++)
                 {
                     // Each result entry is wrapped in a new ScriptableObject so the array can hold
                     // the scriptable element type the editor declares.
-                    contentsTemp[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.CartItem>();
+                    contentsTemp[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.CartItem>();
                     contentsTemp[i].cartItem = result.Contents[i];
                 }
 
@@ -126,7 +126,7 @@ namespace HutongGames.PlayMaker.Actions
 
                 for (int i = 0; i < result.PaymentOptions.Count; i++)
                 {
-                    paymentOptionsTemp[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.PaymentOption>();
+                    paymentOptionsTemp[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.PaymentOption>();
                     paymentOptionsTemp[i].paymentOption = result.PaymentOptions[i];
                 }
 

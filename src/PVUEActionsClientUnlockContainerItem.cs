@@ -33,7 +33,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmString unlockedWithItemInstanceID;
 
         [Tooltip("Items granted to the player as a result of unlocking the container. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.ItemInstance), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.ItemInstance), "", 0, 0, 65536)]
         public FsmArray grantedItems;
 
         [Tooltip("Virtual currency granted to the player as a result of unlocking the container. Key (String) of Key-Value Pair. (Read Only)")]
@@ -74,12 +74,12 @@ namespace HutongGames.PlayMaker.Actions
                 unlockedWithItemInstanceID.Value = result.UnlockedWithItemInstanceId;
 
                 //Formating data for PelriRix scriptable types
-                var grantedItemsTemp = new PelriRixAssets.ClientModels.ItemInstance[result.GrantedItems.Count];
+                var grantedItemsTemp = new WeltaLin.ClientModels.ItemInstance[result.GrantedItems.Count];
                 for (int i = 0; i < result.GrantedItems.Count; i++)
                 {
                     // Each granted item is wrapped in a new ScriptableObject to fit the
                     // ItemInstance array type the editor declares.
-                    grantedItemsTemp[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.ItemInstance>();
+                    grantedItemsTemp[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.ItemInstance>();
                     grantedItemsTemp[i].itemInstance = result.GrantedItems[i];
                 }
 

@@ -1,6 +1,6 @@
 using HutongGames.PlayMaker;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -18,7 +18,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
         [Tooltip("Array of news items. (Read Only)")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.TitleNewsItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.TitleNewsItem))]
         public FsmArray titleNews;
 
         [ActionSection("Miscellaneous Properties")]
@@ -48,10 +48,10 @@ namespace HutongGames.PlayMaker.Actions
             }, result =>
 			{
                 // The array matches the returned news count, which can be fewer than requested.
-                PelriRixAssets.ClientModels.TitleNewsItem[] titleNewsItems = new PelriRixAssets.ClientModels.TitleNewsItem[result.News.Count];
+                WeltaLin.ClientModels.TitleNewsItem[] titleNewsItems = new WeltaLin.ClientModels.TitleNewsItem[result.News.Count];
                 for (int i = 0; i < result.News.Count; i++)
                 {
-                    titleNewsItems[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.TitleNewsItem>();
+                    titleNewsItems[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.TitleNewsItem>();
                     titleNewsItems[i].titleNewsItem = result.News[i];
                 }
                 titleNews.Values = titleNewsItems;
