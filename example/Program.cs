@@ -26,7 +26,13 @@ static class Program
                 a.newAccount = new FsmEvent("newAccount");
                 a.existingAccount = new FsmEvent("existingAccount");
                 a.errorEvent = new FsmEvent("error");
-            });
+            }) &&
+            Enter("Save Progress", new PVUEActionsClientUpdateUserData(), a =>
+            {
+                a.Data_Keys.Values = new[] { "level", "checkpoint" };
+                a.Data_Values.Values = new[] { "3", "harbour" };
+            }) &&
+            Enter("Load Progress", new PVUEActionsClientGetUserData(), a => a.playfabID = playFabId);
         return ran ? 0 : 1;
     }
 
@@ -50,8 +56,15 @@ static class Program
             if (variable is FsmString) { Console.WriteLine("  " + field.Name + " = " + ((FsmString)variable).Value); }
             else if (variable is FsmInt) { Console.WriteLine("  " + field.Name + " = " + ((FsmInt)variable).Value); }
             else if (variable is FsmBool) { Console.WriteLine("  " + field.Name + " = " + ((FsmBool)variable).Value); }
-            else if (variable is FsmArray) { Console.WriteLine("  " + field.Name + " = [" + string.Join(", ", ((FsmArray)variable).Values) + "]"); }
+            else if (variable is FsmArray) { Console.WriteLine("  " + field.Name + " = [" + string.Join(", ", Array.ConvertAll(((FsmArray)variable).Values, Show)) + "]"); }
         }
         return action.Finished;
+    }
+
+    /// <summary>An array element as text: a stored data record shows its value.</summary>
+    static string Show(object element)
+    {
+        var record = element as WeltaLin.ClientModels.UserDataRecord;
+        return record != null ? record.userDataRecord.Value : Convert.ToString(element);
     }
 }

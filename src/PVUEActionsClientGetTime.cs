@@ -38,9 +38,6 @@ namespace HutongGames.PlayMaker.Actions
                 error.Value = errorCall.Error.ToString();
                 Fsm.Event(errorEvent);
             }, null, null);
-            // Finish runs here right after the request is sent, before either callback. The action
-            // can leave its state before time or error is written.
-            Finish();
         }
     }
 }

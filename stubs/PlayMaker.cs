@@ -96,14 +96,23 @@ namespace HutongGames.PlayMaker
 
         public readonly List<FsmStateAction> Actions = new List<FsmStateAction>();
 
-        /// <summary>Gives every unset variable field a fresh variable, as the editor does, then Reset().</summary>
+        /// <summary>
+        /// Gives every unset variable field a fresh variable, as the editor does (an FsmEnum holds the
+        /// first value of its ObjectType), then Reset().
+        /// </summary>
         public T AddAction<T>(T action) where T : FsmStateAction
         {
             foreach (FieldInfo field in action.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 if (Array.IndexOf(VariableTypes, field.FieldType) >= 0 && field.GetValue(action) == null)
                 {
-                    field.SetValue(action, Activator.CreateInstance(field.FieldType));
+                    object variable = Activator.CreateInstance(field.FieldType);
+                    ObjectType objectType = field.GetCustomAttribute<ObjectType>();
+                    if (variable is FsmEnum && objectType != null && objectType.Type.IsEnum)
+                    {
+                        ((FsmEnum)variable).Value = (Enum)Activator.CreateInstance(objectType.Type);
+                    }
+                    field.SetValue(action, variable);
                 }
             }
             action.Fsm = Fsm;
@@ -175,7 +184,9 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Field)]
     public class ObjectType : Attribute
     {
-        public ObjectType(Type type) { }
+        public ObjectType(Type type) { Type = type; }
+
+        public Type Type { get; private set; }
     }
 }
 

@@ -49,11 +49,12 @@ namespace PlayFab
             DateTime now = DateTime.UtcNow;
             player.FirstLogin = player.FirstLogin ?? now;
             player.LastLogin = now;
+            player.SessionTicket = player.PlayFabId + "-" + NewId();
             CurrentPlayer = player;
             return new LoginResult
             {
                 PlayFabId = player.PlayFabId,
-                SessionTicket = player.PlayFabId + "-" + NewId(),
+                SessionTicket = player.SessionTicket,
                 NewlyCreated = newlyCreated,
                 LastLoginTime = lastLogin,
                 SettingsForUser = new UserSettings { NeedsAttribution = player.NeedsAttribution },
