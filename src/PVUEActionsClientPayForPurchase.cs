@@ -126,7 +126,7 @@ namespace HutongGames.PlayMaker.Actions
                 purchasePrice.Value = System.Convert.ToInt32(result.PurchasePrice);
                 creditApplied.Value = System.Convert.ToInt32(result.CreditApplied);
 
-                // purchaseCurrency is never filled by this action and keeps its previous value.
+                purchaseCurrency.Value = result.PurchaseCurrency;
                 providerData.Value = result.ProviderData;
                 purchaseConfirmationPageURL.Value = result.PurchaseConfirmationPageURL;
 

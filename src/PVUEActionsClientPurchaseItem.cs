@@ -66,14 +66,13 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // storeID is not put into the request, so, per its tooltip, prices come from the
-            // catalog.
             PlayFabClientAPI.PurchaseItem(new PurchaseItemRequest
             {
                 ItemId        = itemID.Value,
                 VirtualCurrency = virtualCurrency.Value,
                 Price         = price.Value,
                 CatalogVersion = catalogVersion.Value,
+                StoreId = storeID.Value,
                 CharacterId = characterID.Value
             },
             (PurchaseItemResult result) =>

@@ -110,6 +110,8 @@ namespace HutongGames.PlayMaker.Actions
             // state neither finishes nor fires an event.
             PlayFab.PlayFabClientAPI.StartPurchase(request, (result) =>
             {
+                orderID.Value = result.OrderId;
+
                 //Formatting data for PelriRix scriptable types
                 var contentsTemp = new WeltaLin.ClientModels.CartItem[result.Contents.Count];
                 var paymentOptionsTemp = new WeltaLin.ClientModels.PaymentOption[result.PaymentOptions.Count];

@@ -288,6 +288,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Keeps the wrapper at this index so later actions can use it without indexing again.
             storeVirtualCurrentTime.Value = vC;
+
+            Finish();
         }
     }
 }

@@ -98,7 +98,7 @@ namespace HutongGames.PlayMaker
 
         /// <summary>
         /// Gives every unset variable field a fresh variable, as the editor does (an FsmEnum holds the
-        /// first value of its ObjectType), then Reset().
+        /// first value of its ObjectType, an FsmArray an empty array of its ArrayEditor type), then Reset().
         /// </summary>
         public T AddAction<T>(T action) where T : FsmStateAction
         {
@@ -111,6 +111,11 @@ namespace HutongGames.PlayMaker
                     if (variable is FsmEnum && objectType != null && objectType.Type.IsEnum)
                     {
                         ((FsmEnum)variable).Value = (Enum)Activator.CreateInstance(objectType.Type);
+                    }
+                    ArrayEditorAttribute arrayEditor = field.GetCustomAttribute<ArrayEditorAttribute>();
+                    if (variable is FsmArray && arrayEditor != null && !arrayEditor.ElementType.IsValueType)
+                    {
+                        ((FsmArray)variable).Values = (object[])Array.CreateInstance(arrayEditor.ElementType, 0);
                     }
                     field.SetValue(action, variable);
                 }
@@ -176,9 +181,12 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Field)]
     public class ArrayEditorAttribute : Attribute
     {
-        public ArrayEditorAttribute(VariableType type, string name = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { }
+        public ArrayEditorAttribute(VariableType type, string name = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { ElementType = type == VariableType.String ? typeof(string) : typeof(object); }
 
-        public ArrayEditorAttribute(Type type, string name = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { }
+        public ArrayEditorAttribute(Type type, string name = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { ElementType = type; }
+
+        /// <summary>The type of the array that the editor gives the variable.</summary>
+        public Type ElementType { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -193,10 +201,10 @@ namespace HutongGames.PlayMaker
 namespace HutongGames.PlayMaker.Ecosystem.Utils
 {
     [AttributeUsage(AttributeTargets.Field)]
-    public class ArrayEditor : Attribute
+    public class ArrayEditor : ArrayEditorAttribute
     {
-        public ArrayEditor(VariableType type) { }
+        public ArrayEditor(VariableType type) : base(type) { }
 
-        public ArrayEditor(Type type) { }
+        public ArrayEditor(Type type) : base(type) { }
     }
 }

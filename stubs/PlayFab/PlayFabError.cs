@@ -23,6 +23,7 @@ namespace PlayFab
         WrongVirtualCurrency,
         NoRemainingUses,
         InvalidReceipt,
+        InvalidPurchaseTransactionStatus,
         PurchaseDoesNotExist,
         PurchaseInitializationFailure,
         InvalidPaymentProvider,
@@ -42,6 +43,7 @@ namespace PlayFab
         TradeAcceptingUserNotAllowed,
         TradeInventoryItemIsNotOwned,
         TradeMissingOfferedAndAcceptedItems,
+        InvalidVirtualCurrency,
         ContentNotFound,
         PlayerNotInGame,
         ReportAlreadySent

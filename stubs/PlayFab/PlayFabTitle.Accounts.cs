@@ -38,6 +38,10 @@ namespace PlayFab
         Player NewPlayer(string origination)
         {
             var player = new Player { PlayFabId = NewId(), Origination = origination, Created = DateTime.UtcNow };
+            foreach (KeyValuePair<string, int> deposit in Currencies)
+            {
+                player.VirtualCurrency[deposit.Key] = deposit.Value;
+            }
             Players.Add(player.PlayFabId, player);
             return player;
         }
