@@ -92,16 +92,15 @@ namespace HutongGames.PlayMaker.Actions
                 Data_Keys.Values = keys.ToArray();
 
                 List<UserDataRecord> values = new List<UserDataRecord>(result.Data.Values);
-                // The value array is sized from the key count just written. Since both come from
-                // the same dictionary, the count equals values.Count.
-                Data_Values.Values = new object[Data_Keys.Values.Length];
+                WeltaLin.ClientModels.UserDataRecord[] valueList = new WeltaLin.ClientModels.UserDataRecord[result.Data.Count];
 
                 for (int i = 0; i < values.Count; i++)
                 {
-                    // The raw UserDataRecord objects are stored here without a ScriptableObject
-                    // wrapper.
-                    Data_Values.Values[i] = values[i];
+                    valueList[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.UserDataRecord>();
+                    valueList[i].userDataRecord = values[i];
                 }
+
+                Data_Values.Values = valueList;
 
                 // Convert.ToInt32 throws if the unsigned version exceeds int.MaxValue.
                 dataVersion.Value = Convert.ToInt32(result.DataVersion);

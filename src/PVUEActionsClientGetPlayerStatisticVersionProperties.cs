@@ -6,7 +6,7 @@ using WeltaLin.ClientModels;
 namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
-    /// Reads the first element of a stored statistic-version array into separate variables.
+    /// Reads the element at index of a stored statistic-version array into separate variables.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
     [Tooltip("Retrieves the Player Statistic Version.")]
@@ -47,12 +47,12 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent errorEvent;
 
         /// <summary>
-        /// Always reads element 0 and ignores the index field. An empty array or a null element
-        /// throws before anything is written.
+        /// Reads the element at index. An index outside the array or a null element throws before
+        /// anything is written.
         /// </summary>
         public override void OnEnter()
         {
-            PlayFab.ClientModels.PlayerStatisticVersion thePlayerStatistic = (playerStatistics.Values[0] as PlayerStatisticVersion).playerStatisticVersion;
+            PlayFab.ClientModels.PlayerStatisticVersion thePlayerStatistic = (playerStatistics.Values[index.Value] as PlayerStatisticVersion).playerStatisticVersion;
 
             statisticName.Value = thePlayerStatistic.StatisticName;
             // The version is narrowed to int so it fits the PlayMaker int variable.

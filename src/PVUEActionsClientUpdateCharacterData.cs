@@ -81,12 +81,13 @@ namespace HutongGames.PlayMaker.Actions
                 keysToRemove.Add(KeysToRemove.Values[i] as string);
             }
 
-            var request = new UpdateUserDataRequest();
+            var request = new UpdateCharacterDataRequest();
+            request.CharacterId = characterID.Value;
             request.Data = temporaryDictionary;
             request.KeysToRemove = keysToRemove;
             request.Permission = permission;
 
-            PlayFabClientAPI.UpdateUserData(request, result =>
+            PlayFabClientAPI.UpdateCharacterData(request, result =>
             {
                 // Convert.ToInt32 throws if the returned unsigned version exceeds int.MaxValue.
                 dataVersion.Value = System.Convert.ToInt32(result.DataVersion);

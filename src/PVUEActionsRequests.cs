@@ -555,6 +555,8 @@ namespace HutongGames.PlayMaker.Actions
             {
                 Debug.Log("PVUELog - Getting User Account Info Properties was successful (Client)!");
             }
+
+            Finish();
         }
     }
 

@@ -1301,6 +1301,19 @@ namespace PlayFab.ClientModels
         public Dictionary<string, uint> VirtualCurrency;
     }
 
+    public class UpdateCharacterDataRequest
+    {
+        public string CharacterId;
+        public Dictionary<string, string> Data;
+        public List<string> KeysToRemove;
+        public UserDataPermission? Permission;
+    }
+
+    public class UpdateCharacterDataResult
+    {
+        public uint DataVersion;
+    }
+
     public class UpdateCharacterStatisticsRequest
     {
         public string CharacterId;

@@ -464,6 +464,11 @@ namespace PlayFab
             Answer(PlayFabTitle.Current.UnlockContainerItem, request, resultCallback, errorCallback);
         }
 
+        public static void UpdateCharacterData(UpdateCharacterDataRequest request, Action<UpdateCharacterDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
+        {
+            Answer(PlayFabTitle.Current.UpdateCharacterData, request, resultCallback, errorCallback);
+        }
+
         public static void UpdateCharacterStatistics(UpdateCharacterStatisticsRequest request, Action<UpdateCharacterStatisticsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
         {
             Answer(PlayFabTitle.Current.UpdateCharacterStatistics, request, resultCallback, errorCallback);
