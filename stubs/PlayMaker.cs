@@ -70,9 +70,9 @@ namespace HutongGames.PlayMaker
     {
     }
 
-    public enum VariableType { Float, Int, Bool, GameObject, String, Vector2, Vector3, Color, Rect, Material, Texture, Quaternion, Object, Array, Enum }
+    public enum VariableType { Int, String, Object }
 
-    public enum UIHint { None, Variable, FsmArray }
+    public enum UIHint { Variable, FsmArray }
 
     /// <summary>One state machine: the events its actions fired, in order.</summary>
     public class Fsm

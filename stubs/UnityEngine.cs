@@ -7,7 +7,6 @@ namespace UnityEngine
     /// <summary>Base of everything an FsmObject holds.</summary>
     public class Object
     {
-        public string name;
     }
 
     public class ScriptableObject : Object

@@ -7,7 +7,7 @@ namespace PlayFab.ClientModels
 {
     public enum UserDataPermission { Private, Public }
 
-    public enum Region { USCentral, USEast, EUWest, Singapore, Japan, Brazil, Australia }
+    public enum Region { EUWest }
 
     public enum TradeStatus { Open, Filled, Cancelled }
 

@@ -4,7 +4,6 @@ namespace PlayFab
 {
     public enum PlayFabErrorCode
     {
-        Success,
         InvalidParams,
         InvalidTitleId,
         NotAuthenticated,
@@ -13,7 +12,6 @@ namespace PlayFab
         UsernameNotAvailable,
         EmailAddressNotAvailable,
         LinkedAccountAlreadyClaimed,
-        AccountAlreadyLinked,
         AccountNotLinked,
         InsufficientFunds,
         ItemNotFound,
@@ -25,28 +23,22 @@ namespace PlayFab
         InvalidReceipt,
         InvalidPurchaseTransactionStatus,
         PurchaseDoesNotExist,
-        PurchaseInitializationFailure,
         InvalidPaymentProvider,
         CouponCodeNotFound,
         CouponAlreadyRedeemed,
-        ContainerNotOwned,
         NoKeyInInventory,
         CharacterNotFound,
         SharedGroupIdInUse,
         SharedGroupNotFound,
         NotAuthorized,
         UsersAlreadyFriends,
-        InvalidFriend,
         TradeDoesNotExist,
         TradeStatusNotValidForAccepting,
         TradeStatusNotValidForCancelling,
         TradeAcceptingUserNotAllowed,
         TradeInventoryItemIsNotOwned,
         TradeMissingOfferedAndAcceptedItems,
-        InvalidVirtualCurrency,
-        ContentNotFound,
-        PlayerNotInGame,
-        ReportAlreadySent
+        ContentNotFound
     }
 
     public class PlayFabError
