@@ -6,8 +6,8 @@ using WeltaLin.ClientModels;
 namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
-    /// Same as the first-element variant, but it reads the element at the given index and also
-    /// stores the chosen wrapper.
+    /// Reads the element at index into separate variables, as GetPlayerStatisticVersionProperties
+    /// does, and also stores the chosen wrapper.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
     [Tooltip("Retrieves the Player Statistic Version using the given index.")]

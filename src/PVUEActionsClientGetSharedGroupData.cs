@@ -52,8 +52,6 @@ namespace HutongGames.PlayMaker.Actions
         // Code that runs on entering the state.
         public override void OnEnter()
         {
-            // The key list is always sent, even when empty, so leaving keys unset asks for no keys
-            // rather than all of them.
             var tempKeys = new List<string>();
             for (int i = 0; i < keys.Values.Length; i++)
             {
@@ -65,7 +63,7 @@ namespace HutongGames.PlayMaker.Actions
            var request = new PlayFab.ClientModels.GetSharedGroupDataRequest()
             {
                 SharedGroupId = shareGroupID.Value,
-                Keys = tempKeys,
+                Keys = tempKeys.Count != 0 ? tempKeys : null, //no keys requests all keys.
                 GetMembers = getMembers.Value
             };
 

@@ -70,9 +70,8 @@ namespace HutongGames.PlayMaker.Actions
             // list. Later edits to the FsmArray do not change a request already sent.
             List<string> offeredInventoryInstanceIds = new List<string>(this.offeredInventoryInstanceIds.Values as string[]);
             List<string> requestedCatalogItemIds = new List<string>(this.requestedCatalogItemIds.Values as string[]);
-            // An empty allowed-players array is sent as an empty list, not null. The field's
-            // tooltip gives these two different meanings.
-            List<string> allowedPlayerIds = new List<string>(this.allowedPlayerIds.Values as string[]);
+            // An empty allowed-players array is sent as null, so any player may accept the trade.
+            List<string> allowedPlayerIds = this.allowedPlayerIds.Values.Length != 0 ? new List<string>(this.allowedPlayerIds.Values as string[]) : null;
 
             // The request is asynchronous. All three lists are built at state entry, before the
             // call starts.

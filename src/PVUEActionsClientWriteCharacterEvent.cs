@@ -57,7 +57,7 @@ namespace HutongGames.PlayMaker.Actions
 			Dictionary<string, object> keyValuePair = new Dictionary<string, object>();
 			// Each element of Body_Values must be a WeltaLin.JsonObject wrapper. Its inner
 			// jsonObject is what gets sent.
-			WeltaLin.JsonObject[] values = Body_Values.Values as WeltaLin.JsonObject[];
+			object[] values = Body_Values.Values;
 			// The sizes come from the values array. Later indexing assumes there is at least one
 			// value for each key.
 			PlayFab.Json.JsonObject[] jsonObjectValues = new PlayFab.Json.JsonObject[values.Length];
@@ -66,7 +66,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				jsonObjectValues[i] = new PlayFab.Json.JsonObject();
 
-				jsonObjectValues[i] = values[i].jsonObject;
+				jsonObjectValues[i] = (values[i] as WeltaLin.JsonObject).jsonObject;
 			}
 
 			// Keys and values are paired by index: key u maps to value u. Any values beyond the

@@ -62,7 +62,7 @@ namespace HutongGames.PlayMaker.Actions
             var body = new System.Collections.Generic.Dictionary<string, object>();
             for (int i = 0; i < Body_Keys.Values.Length; i++)
             {
-                body.Add(Body_Keys.Values[i] as string, Body_Values.Values[i] as PlayFab.Json.JsonObject);
+                body.Add(Body_Keys.Values[i] as string, (Body_Values.Values[i] as WeltaLin.JsonObject).jsonObject);
             }
 
             // An empty timeStamp sends null, so the server applies its own time. Any other text

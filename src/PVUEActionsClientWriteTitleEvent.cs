@@ -60,7 +60,7 @@ namespace HutongGames.PlayMaker.Actions
             var body = new System.Collections.Generic.Dictionary<string, object>();
             for (int i = 0; i < Body_Keys.Values.Length; i++)
             {
-                body.Add(Body_Keys.Values[i] as string, Body_Values.Values[i] as PlayFab.Json.JsonObject);
+                body.Add(Body_Keys.Values[i] as string, (Body_Values.Values[i] as WeltaLin.JsonObject).jsonObject);
             }
 
             // An empty timeStamp leaves Timestamp null, so the server stamps the event. Non-empty

@@ -9,7 +9,7 @@ namespace HutongGames.PlayMaker
 {
     public class FsmString
     {
-        public string Value;
+        public string Value = "";
 
         public static implicit operator FsmString(string value) { return new FsmString { Value = value }; }
     }
@@ -98,7 +98,8 @@ namespace HutongGames.PlayMaker
 
         /// <summary>
         /// Gives every unset variable field a fresh variable, as the editor does (an FsmEnum holds the
-        /// first value of its ObjectType, an FsmArray an empty array of its ArrayEditor type), then Reset().
+        /// first value of its ObjectType, an FsmArray an empty array of its ArrayEditor type, an FsmString ""),
+        /// and every unset plain array an empty array, then Reset().
         /// </summary>
         public T AddAction<T>(T action) where T : FsmStateAction
         {
@@ -118,6 +119,10 @@ namespace HutongGames.PlayMaker
                         ((FsmArray)variable).Values = (object[])Array.CreateInstance(arrayEditor.ElementType, 0);
                     }
                     field.SetValue(action, variable);
+                }
+                else if (field.FieldType.IsArray && field.GetValue(action) == null)
+                {
+                    field.SetValue(action, Array.CreateInstance(field.FieldType.GetElementType(), 0));
                 }
             }
             action.Fsm = Fsm;

@@ -132,7 +132,7 @@ namespace PVUE.Tests
             Func<FsmStateAction> custom = () => Run<PVUEActionsClientLoginWithCustomID>(a => { a.titleID.Value = "T1"; a.customID.Value = "linked"; });
             return new[]
             {
-                Link<PVUEActionsClientLinkCustomID, PVUEActionsClientUnlinkCustomID>(a => a.CustomID.Value = "linked", custom, u => u.customID.Value = "linked"),
+                Link<PVUEActionsClientLinkCustomID, PVUEActionsClientUnlinkCustomID>(a => a.CustomID.Value = "linked", custom, u => { }),
                 Link<PVUEActionsClientLinkAndroidDeviceID, PVUEActionsClientUnlinkAndroidDeviceID>(a => { }, () => Run<PVUEActionsClientLoginWithAndroidID>(a => a.titleID.Value = "T1"), u => u.androidDeviceID.Value = device),
                 Link<PVUEActionsClientLinkIOSDeviceID, PVUEActionsClientUnlinkIOSDevice>(a => { }, () => Run<PVUEActionsClientLoginWithIOSID>(a => a.titleID.Value = "T1"), u => { }),
                 Link<PVUEActionsClientLinkFacebookAccount, PVUEActionsClientUnlinkFacebookAccount>(a => a.accessToken.Value = "fb", () => Run<PVUEActionsClientLoginWithFacebook>(a => { a.titleID.Value = "T1"; a.accessToken.Value = "fb"; }), u => { }),

@@ -110,12 +110,12 @@ namespace PVUE.Tests
             var value = ScriptableObject.CreateInstance<WeltaLin.JsonObject>();
             value.jsonObject = new PlayFab.Json.JsonObject { { "gold", 5 } };
 
-            var written = Run<PVUEActionsClientWriteCharacterEvent>(a => { a.characterID.Value = conan; a.eventName.Value = "chest_opened"; a.Body_Keys.Values = new[] { "loot" }; a.Body_Values.Values = new[] { value }; });
+            var written = Run<PVUEActionsClientWriteCharacterEvent>(a => { a.characterID.Value = conan; a.eventName.Value = "chest_opened"; a.Body_Keys.Values = new[] { "loot" }; a.Body_Values.Values = new object[] { value }; });
 
             Assert.True(written.Finished);
             Assert.Equal(new[] { written.eventID.Value, conan }, new[] { Title.Events.Single().EventId, Title.Events.Single().EntityId });
             Assert.Same(value.jsonObject, Title.Events.Single().Body["loot"]);
-            AssertFailed(Run<PVUEActionsClientWriteCharacterEvent>(a => { a.characterID.Value = "nobody"; a.eventName.Value = "x"; a.Body_Values.Values = new WeltaLin.JsonObject[0]; }), PlayFabErrorCode.CharacterNotFound);
+            AssertFailed(Run<PVUEActionsClientWriteCharacterEvent>(a => { a.characterID.Value = "nobody"; a.eventName.Value = "x"; }), PlayFabErrorCode.CharacterNotFound);
         }
 
         [Fact]
@@ -267,9 +267,7 @@ namespace PVUE.Tests
             {
                 a.getUserInfo = a.getUserInentory = a.getUserVirtualCurrency = a.getUserData = a.getUserReadOnlyData = a.getCharacterList = a.getCharacterInventory = a.getTitleData = a.getPlayerStatistics = true;
                 a.userDataKeys = new[] { "level" };
-                a.userReadOnlyDataKeys = new string[0];
                 a.titleDataKeys = new[] { "motd" };
-                a.playerStatisticNames = new string[0];
             });
 
             var google = Run<PVUEActionsClientLoginWithGoogleAccount>(a => { a.titleID.Value = "T1"; a.serverAuthCode.Value = "g-ann"; a.infoRequestParameters = parameters.infoRequestParameters; });
@@ -288,11 +286,7 @@ namespace PVUE.Tests
             Assert.Equal(42, ((WeltaLin.ClientModels.StatisticValue)info.playerStatistics.Values[0]).statisticValue.Value);
             Assert.True(info.Finished);
 
-            var onlyAccount = Run<PVUEActionsClientSetPlayerCombinedInfoRequestParamsProperties>(a =>
-            {
-                a.getUserInfo = true;
-                a.userDataKeys = a.userReadOnlyDataKeys = a.titleDataKeys = a.playerStatisticNames = new string[0];
-            });
+            var onlyAccount = Run<PVUEActionsClientSetPlayerCombinedInfoRequestParamsProperties>(a => a.getUserInfo = true);
             var twitch = Run<PVUEActionsClientLoginWithTwitch>(a => { a.titleID.Value = "T1"; a.accessToken.Value = "tw-ann"; a.infoRequestParameters = onlyAccount.infoRequestParameters; });
             var payload = ((WeltaLin.ClientModels.GetPlayerCombinedInfoResultPayload)twitch.infoResultPayload.Value).getPlayerCombinedInfoResultPayload;
             var userInfo = ScriptableObject.CreateInstance<WeltaLin.ClientModels.UserAccountInfo>();

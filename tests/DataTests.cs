@@ -230,6 +230,14 @@ namespace PVUE.Tests
             Assert.Equal("ctf", properties.value.Value);
             Assert.Equal(ann, properties.lastUpdatedBy.Value);
             Assert.True(properties.Finished);
+
+            Run<PVUEActionsClientUpdateSharedGroupData>(a => { a.shareGroupID.Value = "party"; a.Data_Keys.Values = new[] { "plan" }; a.Data_Values.Values = new[] { "secret" }; });
+            Assert.Equal(3, Run<PVUEActionsClientGetSharedGroupData>(a => a.shareGroupID.Value = "party").Data_Keys.Values.Length);
+            SignIn("cy");
+            Assert.Equal(new[] { "map", "mode" }, Run<PVUEActionsClientGetSharedGroupData>(a => a.shareGroupID.Value = "party").Data_Keys.Values);
+            SignIn("ann");
+            Run<PVUEActionsClientRemoveSharedGroupMembers>(a => { a.shareGroupID.Value = "party"; a.playfabIDs.Values = new[] { ann, bob }; });
+            Assert.False(Title.SharedGroups.ContainsKey("party"));
         }
 
         [Fact]
@@ -248,7 +256,8 @@ namespace PVUE.Tests
         public void PlayerAndTitleEventsAreKeptWithTheirBody()
         {
             string ann = SignIn("ann");
-            var body = new PlayFab.Json.JsonObject { { "score", 12 } };
+            var body = ScriptableObject.CreateInstance<WeltaLin.JsonObject>();
+            body.jsonObject = new PlayFab.Json.JsonObject { { "score", 12 } };
 
             var player = Run<PVUEActionsClientWritePlayerEvent>(a => { a.eventName.Value = "level_won"; a.Body_Keys.Values = new[] { "result" }; a.Body_Values.Values = new object[] { body }; });
             var title = Run<PVUEActionsClientWriteTitleEvent>(a => { a.eventName.Value = "season_started"; a.timeStamp.Value = "2026-05-01"; });
@@ -257,7 +266,7 @@ namespace PVUE.Tests
             Assert.Equal(new[] { player.eventID.Value, title.eventID.Value }, Title.Events.Select(e => e.EventId));
             Assert.NotEqual(player.eventID.Value, title.eventID.Value);
             Assert.Equal(ann, Title.Events[0].EntityId);
-            Assert.Same(body, Title.Events[0].Body["result"]);
+            Assert.Same(body.jsonObject, Title.Events[0].Body["result"]);
             Assert.Equal(new DateTime(2026, 5, 1), Title.Events[1].Timestamp);
         }
 

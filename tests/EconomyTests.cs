@@ -166,6 +166,7 @@ namespace PVUE.Tests
             Assert.Equal(40, optionProperties.price.Value);
             Assert.Equal(new object[] { "Paid", "GO", 40 }, new object[] { pay.status.Value, pay.purchaseCurrency.Value, pay.purchasePrice.Value });
             Assert.Equal(new object[] { 60 }, pay.VirtualCurrency_Values.Values);
+            Assert.Equal(new object[] { "GO", 40 }, new[] { pay.VCAmount_Keys.Values[0], pay.VCAmount_Values.Values[0] });
             Assert.Equal(new[] { "sword", "potion", "potion" }, confirm.items.Values.Select(i => Instance(i).ItemId));
             Assert.Equal(start.orderID.Value, confirm.orderIDResponse.Value);
             Assert.Equal(new[] { start.orderID.Value, PlayFabTitle.TitleProvider, "Confirmed" }, new[] { purchase.orderIDResponse.Value, purchase.paymentProvider.Value, purchase.transactionStatus.Value });
@@ -186,6 +187,7 @@ namespace PVUE.Tests
             var paid = Run<PVUEActionsClientPayForPurchase>(a => { a.orderID = other.orderID; a.providerName.Value = PlayFabTitle.RealMoneyProvider; a.currency.Value = "RM"; });
 
             Assert.Equal(new object[] { "Init", 49 }, new object[] { unpaid.status.Value, unpaid.purchasePrice.Value });
+            Assert.Empty(unpaid.VCAmount_Keys.Values);
             AssertFailed(refused, PlayFabErrorCode.InvalidPurchaseTransactionStatus);
             Assert.Equal("Paid", paid.status.Value);
             Assert.True(Run<PVUEActionsClientConfirmPurchase>(a => a.orderID = other.orderID).Finished);
@@ -316,7 +318,7 @@ namespace PVUE.Tests
             string sword = Instance(Buy("sword", 30).items.Values[0]).ItemInstanceId;
             string potion = Instance(Buy("potion", 5).items.Values[0]).ItemInstanceId;
 
-            var open = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new[] { sword }; a.requestedCatalogItemIds.Values = new[] { "key" }; a.allowedPlayerIds.Values = new[] { bob }; });
+            var open = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new[] { sword }; a.requestedCatalogItemIds.Values = new[] { "key" }; });
             var cancelled = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new[] { potion }; a.requestedCatalogItemIds.Values = new[] { "sword" }; });
             string tradeId = ((WeltaLin.ClientModels.TradeInfo)open.tradeInfo.Value).tradeInfo.TradeId;
             string cancelledId = ((WeltaLin.ClientModels.TradeInfo)cancelled.tradeInfo.Value).tradeInfo.TradeId;
@@ -336,7 +338,7 @@ namespace PVUE.Tests
             Assert.Equal(new[] { sword }, properties.offeredInventoryInstanceIds.Values);
             Assert.Equal(new[] { "sword" }, properties.offeredCatalogItemIds.Values);
             Assert.Equal(new[] { key }, properties.acceptedInventoryInstanceIds.Values);
-            Assert.Equal(new[] { bob }, properties.allowedPlayerIds.Values);
+            Assert.Empty(properties.allowedPlayerIds.Values);
             Assert.NotEqual("", properties.filledAt.Value);
             Assert.Equal("", properties.cancelledAt.Value);
             Assert.Equal(tradeId, fromIndex.tradeID.Value);

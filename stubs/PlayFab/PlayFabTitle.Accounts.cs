@@ -96,7 +96,7 @@ namespace PlayFab
         {
             Player me = Me();
             string linked;
-            if (!me.Identities.TryGetValue(kind, out linked) || (id != null && linked != id))
+            if (!me.Identities.TryGetValue(kind, out linked) || (!String.IsNullOrEmpty(id) && linked != id))
             {
                 throw Fail(PlayFabErrorCode.AccountNotLinked, "No such " + kind + " is linked to this account");
             }

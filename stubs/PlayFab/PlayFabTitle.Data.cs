@@ -142,17 +142,17 @@ namespace PlayFab
             Me();
             if (request.Key == null || !ContentKeys.Contains(request.Key)) { throw Fail(PlayFabErrorCode.ContentNotFound, "No content with key " + request.Key); }
             string host = request.ThruCDN == false ? "content.invalid" : "cdn.content.invalid";
-            return new GetContentDownloadUrlResult { URL = "https://" + host + "/" + PlayFabSettings.TitleId + "/" + request.Key + "?method=" + (request.HttpMethod ?? "GET") };
+            return new GetContentDownloadUrlResult { URL = "https://" + host + "/" + PlayFabSettings.TitleId + "/" + request.Key + "?method=" + (String.IsNullOrEmpty(request.HttpMethod) ? "GET" : request.HttpMethod) };
         }
 
         public AddFriendResult AddFriend(AddFriendRequest request)
         {
             Player me = Me();
             Player friend = FindBy(p =>
-                (request.FriendPlayFabId != null && p.PlayFabId == request.FriendPlayFabId) ||
-                (request.FriendUsername != null && p.Username == request.FriendUsername) ||
-                (request.FriendEmail != null && p.Email == request.FriendEmail) ||
-                (request.FriendTitleDisplayName != null && p.DisplayName == request.FriendTitleDisplayName));
+                (!String.IsNullOrEmpty(request.FriendPlayFabId) && p.PlayFabId == request.FriendPlayFabId) ||
+                (!String.IsNullOrEmpty(request.FriendUsername) && p.Username == request.FriendUsername) ||
+                (!String.IsNullOrEmpty(request.FriendEmail) && p.Email == request.FriendEmail) ||
+                (!String.IsNullOrEmpty(request.FriendTitleDisplayName) && p.DisplayName == request.FriendTitleDisplayName));
             if (friend == null || friend == me) { throw Fail(PlayFabErrorCode.AccountNotFound, "No such player to befriend"); }
             if (me.Friends.ContainsKey(friend.PlayFabId)) { throw Fail(PlayFabErrorCode.UsersAlreadyFriends, "Already friends"); }
             me.Friends.Add(friend.PlayFabId, new List<string>());
@@ -239,6 +239,7 @@ namespace PlayFab
         {
             SharedGroup group = MyGroup(request.SharedGroupId);
             group.Members.RemoveAll(id => request.PlayFabIds.Contains(id));
+            if (group.Members.Count == 0) { SharedGroups.Remove(request.SharedGroupId); }
             return new RemoveSharedGroupMembersResult();
         }
 
@@ -260,11 +261,12 @@ namespace PlayFab
 
         public GetSharedGroupDataResult GetSharedGroupData(GetSharedGroupDataRequest request)
         {
-            Me();
+            Player me = Me();
             SharedGroup group = Group(request.SharedGroupId);
+            bool member = group.Members.Contains(me.PlayFabId);
             return new GetSharedGroupDataResult
             {
-                Data = group.Data.Where(pair => request.Keys == null || request.Keys.Count == 0 || request.Keys.Contains(pair.Key)).ToDictionary(pair => pair.Key, pair => pair.Value),
+                Data = group.Data.Where(pair => (request.Keys == null || request.Keys.Contains(pair.Key)) && (member || pair.Value.Permission == UserDataPermission.Public)).ToDictionary(pair => pair.Key, pair => pair.Value),
                 Members = request.GetMembers == true ? new List<string>(group.Members) : new List<string>()
             };
         }
@@ -297,7 +299,7 @@ namespace PlayFab
         public AttributeInstallResult AttributeInstall(AttributeInstallRequest request)
         {
             Player me = Me();
-            me.AdvertisingId = request.Idfa ?? request.Adid;
+            me.AdvertisingId = String.IsNullOrEmpty(request.Idfa) ? request.Adid : request.Idfa;
             Require(me.AdvertisingId, "Idfa or Adid");
             me.NeedsAttribution = false;
             return new AttributeInstallResult();

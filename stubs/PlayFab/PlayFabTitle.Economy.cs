@@ -298,21 +298,6 @@ namespace PlayFab
             return order;
         }
 
-        Dictionary<string, int> GrantedCurrencies(Order order)
-        {
-            var amounts = new Dictionary<string, int>();
-            for (int i = 0; i < order.Contents.Count; i++)
-            {
-                foreach (KeyValuePair<string, uint> amount in order.Contents[i].VCAmount)
-                {
-                    int sum;
-                    amounts.TryGetValue(amount.Key, out sum);
-                    amounts[amount.Key] = sum + (int)(amount.Value * order.Quantities[i]);
-                }
-            }
-            return amounts;
-        }
-
         public PayForPurchaseResult PayForPurchase(PayForPurchaseRequest request)
         {
             Player me = Me();
@@ -323,7 +308,7 @@ namespace PlayFab
             if (option == null) { throw Fail(PlayFabErrorCode.WrongVirtualCurrency, "The order cannot be paid in " + request.Currency); }
             order.PaymentProvider = request.ProviderName;
             order.Currency = option.Currency;
-            order.TransactionId = request.ProviderTransactionId ?? order.OrderId;
+            order.TransactionId = String.IsNullOrEmpty(request.ProviderTransactionId) ? order.OrderId : request.ProviderTransactionId;
             if (request.ProviderName == TitleProvider)
             {
                 Balances(me);
@@ -341,7 +326,7 @@ namespace PlayFab
                 PurchaseCurrency = option.Currency,
                 PurchasePrice = option.Price,
                 CreditApplied = 0,
-                VCAmount = GrantedCurrencies(order),
+                VCAmount = request.ProviderName == TitleProvider ? new Dictionary<string, int> { { option.Currency, (int)option.Price } } : new Dictionary<string, int>(),
                 VirtualCurrency = Balances(me)
             };
         }
@@ -411,7 +396,8 @@ namespace PlayFab
         /// <summary>Opens a container the owner has, with its key where the catalog names one.</summary>
         UnlockContainerItemResult Unlock(InventoryOwner owner, string catalogVersion, ItemInstance container, string keyItemInstanceId)
         {
-            CatalogItem item = CatalogItem(catalogVersion ?? container.CatalogVersion, container.ItemId);
+            catalogVersion = String.IsNullOrEmpty(catalogVersion) ? container.CatalogVersion : catalogVersion;
+            CatalogItem item = CatalogItem(catalogVersion, container.ItemId);
             if (item.Container == null) { throw Fail(PlayFabErrorCode.ItemNotFound, item.ItemId + " is not a container"); }
             ItemInstance key = null;
             if (!String.IsNullOrEmpty(item.Container.KeyItemId))
@@ -430,7 +416,7 @@ namespace PlayFab
             {
                 UnlockedItemInstanceId = container.ItemInstanceId,
                 UnlockedWithItemInstanceId = key == null ? null : key.ItemInstanceId,
-                GrantedItems = (item.Container.ItemContents ?? new List<string>()).SelectMany(id => Grant(owner, catalogVersion ?? container.CatalogVersion, id)).ToList(),
+                GrantedItems = (item.Container.ItemContents ?? new List<string>()).SelectMany(id => Grant(owner, catalogVersion, id)).ToList(),
                 VirtualCurrency = currencies
             };
         }
@@ -480,7 +466,7 @@ namespace PlayFab
                 OfferedInventoryInstanceIds = offered.Select(i => i.ItemInstanceId).ToList(),
                 OfferedCatalogItemIds = offered.Select(i => i.ItemId).ToList(),
                 RequestedCatalogItemIds = new List<string>(request.RequestedCatalogItemIds ?? new List<string>()),
-                AllowedPlayerIds = request.AllowedPlayerIds == null || request.AllowedPlayerIds.Count == 0 ? null : new List<string>(request.AllowedPlayerIds),
+                AllowedPlayerIds = request.AllowedPlayerIds == null ? null : new List<string>(request.AllowedPlayerIds),
                 Status = TradeStatus.Open,
                 OpenedAt = DateTime.UtcNow
             };
