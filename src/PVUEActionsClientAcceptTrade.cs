@@ -40,9 +40,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-			// The cast must yield a string array. An empty array sends an empty list rather than
+			// Each value is read as a string. An empty array sends an empty list rather than
 			// null, although the tooltip says a gift uses null.
-			List<string> consumedFound = new List<string>(acceptedInstanceIds.Values as string[]);
+			List<string> consumedFound = new List<string>(System.Array.ConvertAll(acceptedInstanceIds.Values, value => value as string));
 			
             PlayFab.PlayFabClientAPI.AcceptTrade(new AcceptTradeRequest()
             {

@@ -49,11 +49,13 @@ namespace HutongGames.PlayMaker.Actions
                 List<string> resultsTable = valueCatalogItem.Bundle.BundledResultTables;
                 // Currency keys and amounts are read from the same dictionary without changes in
                 // between, so position i of the key array matches position i of the value array.
-                List<string> BundleVirtualCurrency_KeysValue = new List<string>(valueCatalogItem.Bundle.BundledVirtualCurrencies.Keys);
-                List<uint> BundleVirtualCurrency_ValuesValue = new List<uint>(valueCatalogItem.Bundle.BundledVirtualCurrencies.Values);
+                // A missing list or dictionary gives empty arrays.
+                Dictionary<string, uint> currencies = valueCatalogItem.Bundle.BundledVirtualCurrencies ?? new Dictionary<string, uint>();
+                List<string> BundleVirtualCurrency_KeysValue = new List<string>(currencies.Keys);
+                List<uint> BundleVirtualCurrency_ValuesValue = new List<uint>(currencies.Values);
 
-				bundleItems.Values = items.ToArray();
-                bundleResultsTable.Values = resultsTable.ToArray();
+				bundleItems.Values = items != null ? items.ToArray() : new string[0];
+                bundleResultsTable.Values = resultsTable != null ? resultsTable.ToArray() : new string[0];
                 BundleVirtualCurrency_Keys.Values = BundleVirtualCurrency_KeysValue.ToArray();
                 // The value array is boxed as ints to match its editor type. Each uint is
                 // converted separately, and Convert.ToInt32 throws for amounts above int.MaxValue.

@@ -64,10 +64,10 @@ namespace HutongGames.PlayMaker.Actions
 			displayName.Value = valueCartItem.DisplayName;
 			description.Value = valueCartItem.Description;
             
-            // Assumes all three dictionaries are non-null; a missing one throws before Finish is
-            // reached, leaving the fields after it unset.
-            List<string> VirtualCurrencyPrices_KeysValue = new List<string>(valueCartItem.VirtualCurrencyPrices.Keys);
-            List<uint> VirtualCurrencyPrices_ValuesValue = new List<uint>(valueCartItem.VirtualCurrencyPrices.Values);
+            // A missing dictionary reads as an empty one, so its two arrays are emptied.
+            Dictionary<string, uint> noAmounts = new Dictionary<string, uint>();
+            List<string> VirtualCurrencyPrices_KeysValue = new List<string>((valueCartItem.VirtualCurrencyPrices ?? noAmounts).Keys);
+            List<uint> VirtualCurrencyPrices_ValuesValue = new List<uint>((valueCartItem.VirtualCurrencyPrices ?? noAmounts).Values);
             VirtualCurrencyPrices_Keys.Values = VirtualCurrencyPrices_KeysValue.ToArray();
             // Each uint is boxed as an int so the array matches its Int editor type.
             // Convert.ToInt32 throws for values above int.MaxValue.
@@ -79,8 +79,8 @@ namespace HutongGames.PlayMaker.Actions
 
 			// This copies the same way as the virtual currency prices: the keys and the values
 			// come from the same dictionary, so they keep the same order.
-			List<string> RealCurrencyPrices_KeysValue = new List<string>(valueCartItem.RealCurrencyPrices.Keys);
-            List<uint> RealCurrencyPrices_ValuesValue = new List<uint>(valueCartItem.RealCurrencyPrices.Values);
+			List<string> RealCurrencyPrices_KeysValue = new List<string>((valueCartItem.RealCurrencyPrices ?? noAmounts).Keys);
+            List<uint> RealCurrencyPrices_ValuesValue = new List<uint>((valueCartItem.RealCurrencyPrices ?? noAmounts).Values);
             RealCurrencyPrices_Keys.Values = RealCurrencyPrices_KeysValue.ToArray();
             RealCurrencyPrices_Values.Values = new object[RealCurrencyPrices_ValuesValue.Count];
             for (int i = 0; i < RealCurrencyPrices_ValuesValue.Count; i++)
@@ -90,8 +90,8 @@ namespace HutongGames.PlayMaker.Actions
 			
             // VCAmount is the currency granted by the purchase, not its price. It is split the
             // same way, for example {"GD": 50} gives keys ["GD"] and values [50].
-            List<string> VCAmounts_KeysValue = new List<string>(valueCartItem.VCAmount.Keys);
-            List<uint> VCAmounts_ValuesValue = new List<uint>(valueCartItem.VCAmount.Values);
+            List<string> VCAmounts_KeysValue = new List<string>((valueCartItem.VCAmount ?? noAmounts).Keys);
+            List<uint> VCAmounts_ValuesValue = new List<uint>((valueCartItem.VCAmount ?? noAmounts).Values);
             VCAmounts_Keys.Values = VCAmounts_KeysValue.ToArray();
             VCAmounts_Values.Values = new object[VCAmounts_ValuesValue.Count];
             for (int i = 0; i < VCAmounts_ValuesValue.Count; i++)

@@ -74,9 +74,11 @@ namespace HutongGames.PlayMaker.Actions
 			displayName.Value = valueCartItemCartItem.DisplayName;
 			description.Value = valueCartItemCartItem.Description;
             
-            // Keys and values come from the same dictionary, so their positions line up.
-            List<string> VirtualCurrencyPrices_KeysValue = new List<string>(valueCartItemCartItem.VirtualCurrencyPrices.Keys);
-            List<uint> VirtualCurrencyPrices_ValuesValue = new List<uint>(valueCartItemCartItem.VirtualCurrencyPrices.Values);
+            // Keys and values come from the same dictionary, so their positions line up. A
+            // missing dictionary reads as an empty one, so its two arrays are emptied.
+            Dictionary<string, uint> noAmounts = new Dictionary<string, uint>();
+            List<string> VirtualCurrencyPrices_KeysValue = new List<string>((valueCartItemCartItem.VirtualCurrencyPrices ?? noAmounts).Keys);
+            List<uint> VirtualCurrencyPrices_ValuesValue = new List<uint>((valueCartItemCartItem.VirtualCurrencyPrices ?? noAmounts).Values);
             VirtualCurrencyPrices_Keys.Values = VirtualCurrencyPrices_KeysValue.ToArray();
             // Boxed ints match the Int editor type. A uint price above int.MaxValue makes
             // Convert.ToInt32 throw.
@@ -86,10 +88,9 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyPrices_Values.Values[i] = System.Convert.ToInt32(VirtualCurrencyPrices_ValuesValue[i]);
             }
 
-			// Handled the same way as the virtual prices. A null dictionary throws and leaves the
-			// remaining outputs unset.
-			List<string> RealCurrencyPrices_KeysValue = new List<string>(valueCartItemCartItem.RealCurrencyPrices.Keys);
-            List<uint> RealCurrencyPrices_ValuesValue = new List<uint>(valueCartItemCartItem.RealCurrencyPrices.Values);
+			// Handled the same way as the virtual prices.
+			List<string> RealCurrencyPrices_KeysValue = new List<string>((valueCartItemCartItem.RealCurrencyPrices ?? noAmounts).Keys);
+            List<uint> RealCurrencyPrices_ValuesValue = new List<uint>((valueCartItemCartItem.RealCurrencyPrices ?? noAmounts).Values);
             RealCurrencyPrices_Keys.Values = RealCurrencyPrices_KeysValue.ToArray();
             RealCurrencyPrices_Values.Values = new object[RealCurrencyPrices_ValuesValue.Count];
             for (int i = 0; i < RealCurrencyPrices_ValuesValue.Count; i++)
@@ -99,8 +100,8 @@ namespace HutongGames.PlayMaker.Actions
 			
             // These are the granted currency amounts, split the same way; for example {"GD": 50,
             // "SV": 5} becomes two arrays of length 2.
-            List<string> VCAmounts_KeysValue = new List<string>(valueCartItemCartItem.VCAmount.Keys);
-            List<uint> VCAmounts_ValuesValue = new List<uint>(valueCartItemCartItem.VCAmount.Values);
+            List<string> VCAmounts_KeysValue = new List<string>((valueCartItemCartItem.VCAmount ?? noAmounts).Keys);
+            List<uint> VCAmounts_ValuesValue = new List<uint>((valueCartItemCartItem.VCAmount ?? noAmounts).Values);
             VCAmounts_Keys.Values = VCAmounts_KeysValue.ToArray();
             VCAmounts_Values.Values = new object[VCAmounts_ValuesValue.Count];
             for (int i = 0; i < VCAmounts_ValuesValue.Count; i++)

@@ -51,8 +51,11 @@ namespace HutongGames.PlayMaker.Actions
     			}
     			usagePeriodGroup.Value = valueCatalogItem.Consumable.UsagePeriodGroup;
             } else {
-                // The usage outputs are left untouched for durable items.
+                // A durable item has no usage, so the usage outputs are cleared.
                 isConsumableOrDurable.Value = "Durable";
+                usageCount.Value = 0;
+                usagePeriod.Value = 0;
+                usagePeriodGroup.Value = "";
             }
 
             Finish();

@@ -70,15 +70,19 @@ namespace HutongGames.PlayMaker.Actions
                         ((object[])VirtualCurrencyContents_Values.Values)[i] = System.Convert.ToInt32(values[i]);
                     }
                 }
-                else if (log)
+                else
                 {
-                    UnityEngine.Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents (Client)!");
+                    VirtualCurrencyContents_Keys.Values = new string[0];
+                    VirtualCurrencyContents_Values.Values = new object[0];
+                    if (log)
+                    {
+                        UnityEngine.Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents (Client)!");
+                    }
                 }
 
-                // These lists are converted without a null check, so a container must carry both
-                // lists.
-                itemContents.Values = determinedItemContents.ToArray();
-                resultTableContents.Values = determinedResultTableContents.ToArray();
+                // A missing list gives an empty array.
+                itemContents.Values = determinedItemContents != null ? determinedItemContents.ToArray() : new string[0];
+                resultTableContents.Values = determinedResultTableContents != null ? determinedResultTableContents.ToArray() : new string[0];
             }
             else if (log)
             {

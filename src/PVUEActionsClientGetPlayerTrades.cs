@@ -20,7 +20,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Request Properties")]
 
         [Tooltip("Returns only trades with the given status. If null, returns all trades.")]
-        public TradeStatus statusFilter;
+        public TradeStatus? statusFilter;
         #endregion
 
         /// <summary>

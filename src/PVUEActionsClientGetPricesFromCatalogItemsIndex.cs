@@ -47,10 +47,12 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.ClientModels.CatalogItem itemCurrency = (catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem).catalogItem;
             
             //Virtual Currency
-            List<string> keys = new List<string>(itemCurrency.VirtualCurrencyPrices.Keys);
+            // A missing VirtualCurrencyPrices reads as an empty dictionary.
+            Dictionary<string, uint> virtualCurrencyPrices = itemCurrency.VirtualCurrencyPrices ?? new Dictionary<string, uint>();
+            List<string> keys = new List<string>(virtualCurrencyPrices.Keys);
             // Keys and Values of the same dictionary enumerate in matching order, which keeps the
             // two lists paired.
-            List<uint> values = new List<uint>(itemCurrency.VirtualCurrencyPrices.Values);
+            List<uint> values = new List<uint>(virtualCurrencyPrices.Values);
             VirtualCurrency_Currencies.Values = new object[keys.Count];
             VirtualCurrency_Amounts.Values = new object[values.Count];
             for (int i = 0; i < values.Count; i++)
@@ -64,8 +66,6 @@ namespace HutongGames.PlayMaker.Actions
             //Real Currency
             if (itemCurrency.RealCurrencyPrices != null)
             {
-                // When RealCurrencyPrices is null, the real-currency arrays keep whatever they
-                // held before and are not cleared.
                 keys = new List<string>(itemCurrency.RealCurrencyPrices.Keys);
                 values = new List<uint>(itemCurrency.RealCurrencyPrices.Values);
                 RealCurrency_Currencies.Values = new object[keys.Count];
@@ -75,6 +75,12 @@ namespace HutongGames.PlayMaker.Actions
                     RealCurrency_Currencies.Values[i] = keys[i];
                     RealCurrency_Amounts.Values[i] = System.Convert.ToInt32(values[i]);
                 }
+            }
+            else
+            {
+                // Without real-currency prices, the real-currency arrays are emptied.
+                RealCurrency_Currencies.Values = new object[0];
+                RealCurrency_Amounts.Values = new object[0];
             }
 
             Finish();

@@ -53,8 +53,8 @@ namespace HutongGames.PlayMaker.Actions
 			itemUrl.Value = itemProperty.ItemImageUrl;
 			
 			// ToArray copies the tag list, so the output array does not alias the model's list.
-			// Tags must not be null here.
-			tags.Values = itemProperty.Tags.ToArray();
+			// An item without tags gives an empty array.
+			tags.Values = itemProperty.Tags != null ? itemProperty.Tags.ToArray() : new string[0];
 
             isStackable.Value = itemProperty.IsStackable;
             isTradable.Value = itemProperty.IsTradable;

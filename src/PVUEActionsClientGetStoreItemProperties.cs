@@ -100,10 +100,10 @@ namespace HutongGames.PlayMaker.Actions
             // Keys and values are copied from the same dictionary with no change in between, so
             // their orders line up. Entry i of the key array pairs with entry i of the value
             // array.
-            var VirtualCurrencyPrices_Keys_List = new List<string>(storeItem.VirtualCurrencyPrices.Keys);
-            // VirtualCurrencyPrices is read with no null check, so a missing dictionary throws
-            // here.
-            var VirtualCurrencyPrices_Values_List = new List<uint>(storeItem.VirtualCurrencyPrices.Values);
+            // A missing VirtualCurrencyPrices reads as an empty dictionary.
+            var virtualCurrencyPrices = storeItem.VirtualCurrencyPrices ?? new Dictionary<string, uint>();
+            var VirtualCurrencyPrices_Keys_List = new List<string>(virtualCurrencyPrices.Keys);
+            var VirtualCurrencyPrices_Values_List = new List<uint>(virtualCurrencyPrices.Values);
 
             VirtualCurrencyPrices_Keys.Values = VirtualCurrencyPrices_Keys_List.ToArray();
             VirtualCurrencyPrices_Values.Values = new object[VirtualCurrencyPrices_Values_List.Count];
@@ -114,7 +114,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyPrices_Values.Values[i] = Convert.ToInt32(VirtualCurrencyPrices_Values_List[i]);
             }
             // Real-currency prices are optional. When they are absent, both RealCurrencyPrices
-            // arrays keep whatever they held before, from an earlier run or from the editor.
+            // arrays are emptied.
             if (storeItem.RealCurrencyPrices != null)
             {
                 // The virtual-currency list variables are reused here to hold the real-currency
@@ -129,6 +129,11 @@ namespace HutongGames.PlayMaker.Actions
                     // Same uint-to-int conversion, with the same overflow limit.
                     RealCurrencyPrices_Values.Values[i] = Convert.ToInt32(VirtualCurrencyPrices_Values_List[i]);
                 }
+            }
+            else
+            {
+                RealCurrencyPrices_Keys.Values = new string[0];
+                RealCurrencyPrices_Values.Values = new object[0];
             }
 
             // End the function

@@ -126,10 +126,10 @@ namespace HutongGames.PlayMaker.Actions
             itemID.Value = storeItemPlayFab.ItemId;
             // The key and value lists come from one dictionary with no change in between, so their
             // positions stay paired.
-            var VirtualCurrencyPrices_Keys_List = new List<string>(storeItemPlayFab.VirtualCurrencyPrices.Keys);
-            // A null VirtualCurrencyPrices throws here; only the real-currency dictionary is
-            // checked for null below.
-            var VirtualCurrencyPrices_Values_List = new List<uint>(storeItemPlayFab.VirtualCurrencyPrices.Values);
+            // A missing VirtualCurrencyPrices reads as an empty dictionary.
+            var virtualCurrencyPrices = storeItemPlayFab.VirtualCurrencyPrices ?? new Dictionary<string, uint>();
+            var VirtualCurrencyPrices_Keys_List = new List<string>(virtualCurrencyPrices.Keys);
+            var VirtualCurrencyPrices_Values_List = new List<uint>(virtualCurrencyPrices.Values);
 
             VirtualCurrencyPrices_Keys.Values = VirtualCurrencyPrices_Keys_List.ToArray();
             VirtualCurrencyPrices_Values.Values = new object[VirtualCurrencyPrices_Values_List.Count];
@@ -139,8 +139,7 @@ namespace HutongGames.PlayMaker.Actions
                 // OverflowException.
                 VirtualCurrencyPrices_Values.Values[i] = Convert.ToInt32(VirtualCurrencyPrices_Values_List[i]);
             }
-            // When there are no real-currency prices, both RealCurrencyPrices arrays are left
-            // untouched and may still hold values from an earlier run.
+            // When there are no real-currency prices, both RealCurrencyPrices arrays are emptied.
             if (storeItemPlayFab.RealCurrencyPrices != null)
             {
                 // The list variables are reused. The virtual-currency arrays already point at
@@ -154,6 +153,11 @@ namespace HutongGames.PlayMaker.Actions
                     // The same overflow limit as the virtual prices applies here.
                     RealCurrencyPrices_Values.Values[i] = Convert.ToInt32(VirtualCurrencyPrices_Values_List[i]);
                 }
+            }
+            else
+            {
+                RealCurrencyPrices_Keys.Values = new string[0];
+                RealCurrencyPrices_Values.Values = new object[0];
             }
 
             // Store the object

@@ -161,11 +161,11 @@ namespace HutongGames.PlayMaker.Actions
             status.Value = tradeInfo_PlayFab.Status.ToString();
             tradeID.Value = tradeInfo_PlayFab.TradeId;
             offeringPlayerID.Value = tradeInfo_PlayFab.OfferingPlayerId;
-            // The offered and requested id lists are read with no null check, so a null list
-            // throws here. The optional lists below are checked.
-            offeredInventoryInstanceIds.Values = tradeInfo_PlayFab.OfferedInventoryInstanceIds.ToArray();
-            offeredCatalogItemIds.Values = tradeInfo_PlayFab.OfferedCatalogItemIds.ToArray();
-            requestedCatalogItemIds.Values = tradeInfo_PlayFab.RequestedCatalogItemIds.ToArray();
+            // A missing offered or requested id list gives an empty array, as do the optional
+            // lists below.
+            offeredInventoryInstanceIds.Values = tradeInfo_PlayFab.OfferedInventoryInstanceIds != null ? tradeInfo_PlayFab.OfferedInventoryInstanceIds.ToArray() : new string[0];
+            offeredCatalogItemIds.Values = tradeInfo_PlayFab.OfferedCatalogItemIds != null ? tradeInfo_PlayFab.OfferedCatalogItemIds.ToArray() : new string[0];
+            requestedCatalogItemIds.Values = tradeInfo_PlayFab.RequestedCatalogItemIds != null ? tradeInfo_PlayFab.RequestedCatalogItemIds.ToArray() : new string[0];
             // A null list of allowed players becomes an empty array, so downstream actions see
             // zero entries rather than stale data.
             allowedPlayerIds.Values = tradeInfo_PlayFab.AllowedPlayerIds != null ? tradeInfo_PlayFab.AllowedPlayerIds.ToArray() : new string[0];

@@ -182,10 +182,10 @@ namespace HutongGames.PlayMaker.Actions
             status.Value = tradeInfo_PlayFab.Status.ToString();
             tradeID.Value = tradeInfo_PlayFab.TradeId;
             offeringPlayerID.Value = tradeInfo_PlayFab.OfferingPlayerId;
-            // These three lists have no null guard, so a null list throws here.
-            offeredInventoryInstanceIds.Values = tradeInfo_PlayFab.OfferedInventoryInstanceIds.ToArray();
-            offeredCatalogItemIds.Values = tradeInfo_PlayFab.OfferedCatalogItemIds.ToArray();
-            requestedCatalogItemIds.Values = tradeInfo_PlayFab.RequestedCatalogItemIds.ToArray();
+            // A missing list gives an empty array.
+            offeredInventoryInstanceIds.Values = tradeInfo_PlayFab.OfferedInventoryInstanceIds != null ? tradeInfo_PlayFab.OfferedInventoryInstanceIds.ToArray() : new string[0];
+            offeredCatalogItemIds.Values = tradeInfo_PlayFab.OfferedCatalogItemIds != null ? tradeInfo_PlayFab.OfferedCatalogItemIds.ToArray() : new string[0];
+            requestedCatalogItemIds.Values = tradeInfo_PlayFab.RequestedCatalogItemIds != null ? tradeInfo_PlayFab.RequestedCatalogItemIds.ToArray() : new string[0];
             // A missing allowed-player list becomes an empty array rather than leaving the
             // previous contents.
             allowedPlayerIds.Values = tradeInfo_PlayFab.AllowedPlayerIds != null ? tradeInfo_PlayFab.AllowedPlayerIds.ToArray() : new string[0];

@@ -68,10 +68,10 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The request takes List<string>, so each FsmArray's values are copied into a new
             // list. Later edits to the FsmArray do not change a request already sent.
-            List<string> offeredInventoryInstanceIds = new List<string>(this.offeredInventoryInstanceIds.Values as string[]);
-            List<string> requestedCatalogItemIds = new List<string>(this.requestedCatalogItemIds.Values as string[]);
+            List<string> offeredInventoryInstanceIds = new List<string>(System.Array.ConvertAll(this.offeredInventoryInstanceIds.Values, value => value as string));
+            List<string> requestedCatalogItemIds = new List<string>(System.Array.ConvertAll(this.requestedCatalogItemIds.Values, value => value as string));
             // An empty allowed-players array is sent as null, so any player may accept the trade.
-            List<string> allowedPlayerIds = this.allowedPlayerIds.Values.Length != 0 ? new List<string>(this.allowedPlayerIds.Values as string[]) : null;
+            List<string> allowedPlayerIds = this.allowedPlayerIds.Values.Length != 0 ? new List<string>(System.Array.ConvertAll(this.allowedPlayerIds.Values, value => value as string)) : null;
 
             // The request is asynchronous. All three lists are built at state entry, before the
             // call starts.

@@ -63,9 +63,8 @@ namespace HutongGames.PlayMaker.Actions
         {
             //Casting for WeltaLin.ClientModels.ItemPurchaseRequest
             var tempItems = new List<PlayFab.ClientModels.ItemPurchaseRequest>();
-            // The "as" cast gives null when the array does not hold this exact element type, and
-            // the Length read below then throws before any request is sent.
-            var pelririxItems = items.Values as WeltaLin.ClientModels.ItemPurchaseRequest[];
+            // Each element is read as a wrapper, whatever array type holds them.
+            var pelririxItems = Array.ConvertAll(items.Values, item => item as WeltaLin.ClientModels.ItemPurchaseRequest);
 
             // One entry per editor item, so an empty items array sends a purchase request with no
             // items.

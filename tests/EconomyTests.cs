@@ -27,7 +27,7 @@ namespace PVUE.Tests
                 new CatalogItem { ItemId = "chest", Container = new CatalogItemContainerInfo { KeyItemId = "key", ItemContents = L("potion"), ResultTableContents = L("loot"), VirtualCurrencyContents = Price("GO", 7) }, VirtualCurrencyPrices = Price("GO", 10) },
                 new CatalogItem { ItemId = "key", VirtualCurrencyPrices = Price("GO", 1) }
             };
-            Title.Stores["sale"] = new List<StoreItem> { new StoreItem { ItemId = "sword", VirtualCurrencyPrices = Price("GO", 20), RealCurrencyPrices = Price("RM", 49) } };
+            Title.Stores["sale"] = new List<StoreItem> { new StoreItem { ItemId = "sword", VirtualCurrencyPrices = Price("GO", 20), RealCurrencyPrices = Price("RM", 49) }, new StoreItem { ItemId = "key", RealCurrencyPrices = Price("RM", 5) }, new StoreItem { ItemId = "potion", VirtualCurrencyPrices = Price("GO", 4) } };
             return SignIn("ann");
         }
 
@@ -84,6 +84,30 @@ namespace PVUE.Tests
         }
 
         [Fact]
+        public void MissingCatalogPartsUnpackAsEmptyArrays()
+        {
+            Stock();
+            Title.Catalogs["Main"].Add(new CatalogItem { ItemId = "gift", Bundle = new CatalogItemBundleInfo { BundledItems = L("potion") } });
+            Title.Catalogs["Main"].Add(new CatalogItem { ItemId = "purse", Container = new CatalogItemContainerInfo { VirtualCurrencyContents = Price("GO", 3) } });
+            FsmArray catalog = Run<PVUEActionsClientGetCatalogItems>(a => a.catalogVersion.Value = "Main").catalog;
+
+            var sword = Run<PVUEActionsClientGetPricesFromCatalogItemsIndex>(a => { a.catalog = catalog; a.index.Value = 0; });
+            var gift = Run<PVUEActionsClientGetPricesFromCatalogItemsIndex>(a => { a.catalog = catalog; a.index.Value = 5; a.RealCurrency_Amounts = sword.RealCurrency_Amounts; });
+            var tags = Run<PVUEActionsClientGetPropertiesFromCatalogItemsIndex>(a => { a.catalog = catalog; a.index.Value = 5; });
+            var bundle = Run<PVUEActionsClientGetBundlesFromCatalogItemsIndex>(a => { a.catalog = catalog; a.index.Value = 5; });
+            var container = Run<PVUEActionsClientGetContainersFromCatalogItemsIndex>(a => { a.catalog = catalog; a.index.Value = 6; });
+
+            Assert.True(new FsmStateAction[] { gift, tags, bundle, container }.All(a => a.Finished));
+            Assert.Empty(gift.VirtualCurrency_Amounts.Values);
+            Assert.Empty(gift.RealCurrency_Amounts.Values);
+            Assert.Empty(tags.tags.Values);
+            Assert.Equal(new[] { "potion" }, bundle.bundleItems.Values);
+            Assert.Empty(bundle.BundleVirtualCurrency_Values.Values);
+            Assert.Empty(container.itemContents.Values);
+            Assert.Equal(new object[] { 3 }, container.VirtualCurrencyContents_Values.Values);
+        }
+
+        [Fact]
         public void StoreItemsComeWithTheirStorePrices()
         {
             Stock();
@@ -91,12 +115,20 @@ namespace PVUE.Tests
 
             var fromIndex = Run<PVUEActionsClientGetStoreItemPropertiesFromIndex>(a => { a.store = store; a.index.Value = 0; });
             var properties = Run<PVUEActionsClientGetStoreItemProperties>(a => a.store = fromIndex.storeTheStoreItem);
+            object[] swordRealPrices = fromIndex.RealCurrencyPrices_Values.Values;
+            var key = Run<PVUEActionsClientGetStoreItemPropertiesFromIndex>(a => { a.store = store; a.index.Value = 1; });
+            var potion = Run<PVUEActionsClientGetStoreItemPropertiesFromIndex>(a => { a.store = store; a.index.Value = 2; a.RealCurrencyPrices_Values = fromIndex.RealCurrencyPrices_Values; });
+            var potionProperties = Run<PVUEActionsClientGetStoreItemProperties>(a => { a.store = potion.storeTheStoreItem; a.RealCurrencyPrices_Values = properties.RealCurrencyPrices_Values; });
 
             Assert.Equal("sword", fromIndex.itemID.Value);
             Assert.Equal(new object[] { 20 }, fromIndex.VirtualCurrencyPrices_Values.Values);
-            Assert.Equal(new object[] { 49 }, fromIndex.RealCurrencyPrices_Values.Values);
+            Assert.Equal(new object[] { 49 }, swordRealPrices);
             Assert.Equal(new[] { "GO" }, properties.VirtualCurrencyPrices_Keys.Values);
-            Assert.True(fromIndex.Finished && properties.Finished);
+            Assert.True(new FsmStateAction[] { fromIndex, properties, key, potion, potionProperties }.All(a => a.Finished));
+            Assert.Empty(key.VirtualCurrencyPrices_Values.Values);
+            Assert.Equal(new object[] { 5 }, key.RealCurrencyPrices_Values.Values);
+            Assert.Empty(potion.RealCurrencyPrices_Values.Values);
+            Assert.Empty(potionProperties.RealCurrencyPrices_Values.Values);
             AssertFailed(Run<PVUEActionsClientGetStoreItems>(a => a.storeID.Value = "none"), PlayFabErrorCode.StoreNotFound);
         }
 
@@ -175,6 +207,21 @@ namespace PVUE.Tests
         }
 
         [Fact]
+        public void ACartItemWithoutPricesOrGrantsUnpacksToEmptyArrays()
+        {
+            var free = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.CartItem>();
+            free.cartItem = new CartItem { ItemId = "gift" };
+
+            var fromIndex = Run<PVUEActionsClientGetCartItemPropertiesFromIndex>(a => { a.contents.Values = new object[] { free }; a.index.Value = 0; });
+            var properties = Run<PVUEActionsClientGetCartItemProperties>(a => a.cartItem = fromIndex.storeCartItem);
+
+            Assert.True(fromIndex.Finished && properties.Finished);
+            Assert.Equal("gift", properties.itemID.Value);
+            Assert.Empty(fromIndex.VirtualCurrencyPrices_Values.Values.Concat(fromIndex.RealCurrencyPrices_Values.Values).Concat(fromIndex.VCAmounts_Values.Values));
+            Assert.Empty(properties.VirtualCurrencyPrices_Values.Values.Concat(properties.RealCurrencyPrices_Values.Values).Concat(properties.VCAmounts_Values.Values));
+        }
+
+        [Fact]
         public void ARealMoneyOrderStaysUnpaidUnlessTheTestMarksItPaid()
         {
             Stock();
@@ -182,7 +229,7 @@ namespace PVUE.Tests
 
             var unpaid = Run<PVUEActionsClientPayForPurchase>(a => { a.orderID = start.orderID; a.providerName.Value = PlayFabTitle.RealMoneyProvider; a.currency.Value = "RM"; });
             var refused = Run<PVUEActionsClientConfirmPurchase>(a => a.orderID = start.orderID);
-            var other = Run<PVUEActionsClientStartPurchase>(a => { a.storeID.Value = "sale"; a.items.Values = new[] { Request("sword") }; });
+            var other = Run<PVUEActionsClientStartPurchase>(a => { a.storeID.Value = "sale"; a.items.Values = new object[] { Request("sword") }; });
             Title.PaidOrders.Add(other.orderID.Value);
             var paid = Run<PVUEActionsClientPayForPurchase>(a => { a.orderID = other.orderID; a.providerName.Value = PlayFabTitle.RealMoneyProvider; a.currency.Value = "RM"; });
 
@@ -318,19 +365,20 @@ namespace PVUE.Tests
             string sword = Instance(Buy("sword", 30).items.Values[0]).ItemInstanceId;
             string potion = Instance(Buy("potion", 5).items.Values[0]).ItemInstanceId;
 
-            var open = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new[] { sword }; a.requestedCatalogItemIds.Values = new[] { "key" }; });
+            var open = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new object[] { sword }; a.requestedCatalogItemIds.Values = new object[] { "key" }; });
             var cancelled = Run<PVUEActionsClientOpenTrade>(a => { a.offeredInventoryInstanceIds.Values = new[] { potion }; a.requestedCatalogItemIds.Values = new[] { "sword" }; });
             string tradeId = ((WeltaLin.ClientModels.TradeInfo)open.tradeInfo.Value).tradeInfo.TradeId;
             string cancelledId = ((WeltaLin.ClientModels.TradeInfo)cancelled.tradeInfo.Value).tradeInfo.TradeId;
             var cancel = Run<PVUEActionsClientCancelTrade>(a => a.tradeID.Value = cancelledId);
             SignIn("bob");
-            var accept = Run<PVUEActionsClientAcceptTrade>(a => { a.offeringPlayerID.Value = ann; a.tradeID.Value = tradeId; a.acceptedInstanceIds.Values = new[] { key }; });
+            var accept = Run<PVUEActionsClientAcceptTrade>(a => { a.offeringPlayerID.Value = ann; a.tradeID.Value = tradeId; a.acceptedInstanceIds.Values = new object[] { key }; });
             var status = Run<PVUEActionsClientGetTradeStatus>(a => { a.offeringPlayerID.Value = ann; a.tradeID.Value = tradeId; });
             var bobs = Run<PVUEActionsClientGetPlayerTrades>(a => a.statusFilter = TradeStatus.Filled);
             var properties = Run<PVUEActionsClientGetTradeInfoProperties>(a => a.tradeInfo = status.tradeInfo);
             var fromIndex = Run<PVUEActionsClientGetTradeInfoPropertiesFromIndex>(a => { a.tradeInfos = bobs.acceptedTrades; a.index.Value = 0; });
             SignIn("ann");
             var anns = Run<PVUEActionsClientGetPlayerTrades>(a => a.statusFilter = TradeStatus.Cancelled);
+            var annsAll = Run<PVUEActionsClientGetPlayerTrades>();
 
             Assert.True(open.Finished && cancel.Finished && accept.Finished);
             Assert.Equal(TradeStatus.Cancelled, ((WeltaLin.ClientModels.TradeInfo)cancel.tradeInfo.Value).tradeInfo.Status);
@@ -344,6 +392,7 @@ namespace PVUE.Tests
             Assert.Equal(tradeId, fromIndex.tradeID.Value);
             Assert.Empty(bobs.openedTrades.Values);
             Assert.Equal(new[] { cancelledId }, anns.openedTrades.Values.Select(t => ((WeltaLin.ClientModels.TradeInfo)t).tradeInfo.TradeId));
+            Assert.Equal(new[] { tradeId, cancelledId }, annsAll.openedTrades.Values.Select(t => ((WeltaLin.ClientModels.TradeInfo)t).tradeInfo.TradeId));
             Assert.Equal(new[] { "sword" }, Title.Players[bob].Inventory.Select(i => i.ItemId));
             Assert.Equal(new[] { "potion", "key" }, Title.Players[ann].Inventory.Select(i => i.ItemId));
         }
