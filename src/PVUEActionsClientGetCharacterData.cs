@@ -79,7 +79,7 @@ namespace HutongGames.PlayMaker.Actions
             }
             else
             {
-                ourKeys = new List<string>(keys.Values as string[]);
+                ourKeys = new List<string>(Array.ConvertAll(keys.Values, value => value as string));
             }
             
             request.Keys = ourKeys;

@@ -40,9 +40,8 @@ namespace HutongGames.PlayMaker.Actions
 
             level.Value = determinedLogStatement.Level;
             message.Value = determinedLogStatement.Message;
-            // The direct cast throws if the data is not a UnityEngine.Object. Null passes through
-            // as null.
-            data.Value = (UnityEngine.Object)determinedLogStatement.Data;
+            // Data that is not a UnityEngine.Object cannot be held by the variable and gives null.
+            data.Value = determinedLogStatement.Data as UnityEngine.Object;
 
             Finish();
 

@@ -49,9 +49,8 @@ namespace HutongGames.PlayMaker.Actions
 
             level.Value = determinedLogStatement.Level;
             message.Value = determinedLogStatement.Message;
-            // The direct cast requires the data to be a UnityEngine.Object or null, otherwise it
-            // throws.
-            data.Value = (UnityEngine.Object)determinedLogStatement.Data;
+            // Data that is not a UnityEngine.Object cannot be held by the variable and gives null.
+            data.Value = determinedLogStatement.Data as UnityEngine.Object;
 
             storeLogStatement.Value = logS;
 

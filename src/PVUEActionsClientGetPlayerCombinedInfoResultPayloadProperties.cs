@@ -198,9 +198,10 @@ namespace HutongGames.PlayMaker.Actions
                 List<int> listValues = new List<int>(theInfoResultPayload.UserVirtualCurrency.Values);
 
                 // The recharge-time dictionary is read whenever the balances dictionary is
-                // present, with no null check of its own.
-                List<string> listRechargeKeys = new List<string>(theInfoResultPayload.UserVirtualCurrencyRechargeTimes.Keys);
-                List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> listRechargeValues = new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(theInfoResultPayload.UserVirtualCurrencyRechargeTimes.Values);
+                // present. Without one, no currency recharges and the recharge arrays are empty.
+                Dictionary<string, PlayFab.ClientModels.VirtualCurrencyRechargeTime> rechargeTimes = theInfoResultPayload.UserVirtualCurrencyRechargeTimes ?? new Dictionary<string, PlayFab.ClientModels.VirtualCurrencyRechargeTime>();
+                List<string> listRechargeKeys = new List<string>(rechargeTimes.Keys);
+                List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> listRechargeValues = new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(rechargeTimes.Values);
 
                 VirtualCurrency_Keys.Values = listKeys.ToArray();
                 // A fresh object array is built because the PlayMaker int array stores boxed
@@ -214,8 +215,8 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyRecharge_Keys.Values = listRechargeKeys.ToArray();
                 // Sized from the dictionary count, which equals the length of the recharge key
                 // list, so the two recharge arrays line up.
-                VirtualCurrencyRechargeTime[] rechargeValuesArray = new VirtualCurrencyRechargeTime[theInfoResultPayload.UserVirtualCurrencyRechargeTimes.Count];
-                for (int i = 0; i < theInfoResultPayload.UserVirtualCurrencyRechargeTimes.Count; i++)
+                VirtualCurrencyRechargeTime[] rechargeValuesArray = new VirtualCurrencyRechargeTime[rechargeTimes.Count];
+                for (int i = 0; i < rechargeTimes.Count; i++)
                 {
                     rechargeValuesArray[i] = ScriptableObject.CreateInstance<VirtualCurrencyRechargeTime>();
                     rechargeValuesArray[i].virtualCurrencyRechargeTime = listRechargeValues[i];
@@ -331,15 +332,17 @@ namespace HutongGames.PlayMaker.Actions
                 // runtime's current culture.
                 accountInfoCreated.Value = theInForResult.AccountInfo.Created.ToString();
                 accountInfoUserName.Value = theInForResult.AccountInfo.Username;
-                // TitleInfo is dereferenced without a null check, so an AccountInfo that lacks
-                // TitleInfo throws here.
-                titleInfoDisplayName.Value = theInForResult.AccountInfo.TitleInfo.DisplayName;
-                titleInfoOrigination.Value = theInForResult.AccountInfo.TitleInfo.Origination.ToString();
-                titleInfoCreated.Value = theInForResult.AccountInfo.TitleInfo.Created.ToString();
-                titleInfoFirstLogin.Value = theInForResult.AccountInfo.TitleInfo.FirstLogin.ToString();
-                titleInfoLastLogin.Value = theInForResult.AccountInfo.TitleInfo.LastLogin.ToString();
-                // Reading .Value of the nullable ban flag throws when the flag is unset.
-                titleInfoIsBanned.Value = theInForResult.AccountInfo.TitleInfo.isBanned.Value;
+                // The title info block is guarded like the linked-account blocks below.
+                if (theInForResult.AccountInfo.TitleInfo != null)
+                {
+                    titleInfoDisplayName.Value = theInForResult.AccountInfo.TitleInfo.DisplayName;
+                    titleInfoOrigination.Value = theInForResult.AccountInfo.TitleInfo.Origination.ToString();
+                    titleInfoCreated.Value = theInForResult.AccountInfo.TitleInfo.Created.ToString();
+                    titleInfoFirstLogin.Value = theInForResult.AccountInfo.TitleInfo.FirstLogin.ToString();
+                    titleInfoLastLogin.Value = theInForResult.AccountInfo.TitleInfo.LastLogin.ToString();
+                    // An unset ban flag reads as not banned.
+                    titleInfoIsBanned.Value = theInForResult.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
+                }
                 // Each linked-account block below is guarded on its own, so any combination of
                 // linked platforms is handled.
                 if (theInForResult.AccountInfo.PrivateInfo != null)

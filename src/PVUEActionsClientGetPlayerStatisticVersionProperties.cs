@@ -63,6 +63,8 @@ namespace HutongGames.PlayMaker.Actions
             activationTime.Value = thePlayerStatistic.ActivationTime.ToString();
             scheduledDeactivationTime.Value = thePlayerStatistic.ScheduledDeactivationTime.ToString();
             deactivationTime.Value = thePlayerStatistic.DeactivationTime.ToString();
+            archiveStatus.Value = thePlayerStatistic.ArchiveStatus.ToString();
+            archiveDownloadURL.Value = thePlayerStatistic.ArchiveDownloadUrl;
 
             Finish();
         }

@@ -72,6 +72,8 @@ namespace HutongGames.PlayMaker.Actions
             activationTime.Value = thePlayerStatistic.ActivationTime.ToString();
             scheduledDeactivationTime.Value = thePlayerStatistic.ScheduledDeactivationTime.ToString();
             deactivationTime.Value = thePlayerStatistic.DeactivationTime.ToString();
+            archiveStatus.Value = thePlayerStatistic.ArchiveStatus.ToString();
+            archiveDownloadURL.Value = thePlayerStatistic.ArchiveDownloadUrl;
             // The wrapper object itself is stored, not a copy, so other actions see the same
             // instance.
             storeStatistics.Value = thePlayerStatisticVersion;

@@ -47,7 +47,7 @@ namespace HutongGames.PlayMaker.Actions
                 statisticNameVersions != null) //if no statistic names but statistic name versions...
             {
                 //create a temp StatisticNameVersion[] var.
-                tempStatisticNameVersions = statisticNameVersions.Values as WeltaLin.ClientModels.StatisticNameVersion[];
+                tempStatisticNameVersions = Array.ConvertAll(statisticNameVersions.Values, nameVersion => nameVersion as WeltaLin.ClientModels.StatisticNameVersion);
                 //create another temp StatisticNameVersion[] var.
                 PlayFab.ClientModels.StatisticNameVersion[] tempSNVs = new PlayFab.ClientModels.StatisticNameVersion[tempStatisticNameVersions.Length];
                 // Each wrapper's PlayFab object is copied into the request array; the new object

@@ -39,9 +39,8 @@ namespace HutongGames.PlayMaker.Actions
 			List<string> searchKeys = null;
 			if (keys.Values.Length != 0)
 			{
-				// The cast succeeds only if the PlayMaker array's backing storage is a string
-				// array. Otherwise the list constructor receives null and throws.
-				searchKeys = new List<string>(keys.Values as string[]);
+				// Each value is read as a string, whatever array type holds them.
+				searchKeys = new List<string>(System.Array.ConvertAll(keys.Values, value => value as string));
 			}
 			
             PlayFab.PlayFabClientAPI.GetPublisherData(new GetPublisherDataRequest()

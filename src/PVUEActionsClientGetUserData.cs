@@ -49,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
             // Make callback to PlayFab API
             PlayFabClientAPI.GetUserData(new GetUserDataRequest()
             { //fill in info here.
-                Keys = keys.Values.Length != 0 ? new List<string>(keys.Values as string[]) : null, //no keys requests all keys.
+                Keys = keys.Values.Length != 0 ? new List<string>(Array.ConvertAll(keys.Values, value => value as string)) : null, //no keys requests all keys.
                 PlayFabId = playfabID.Value, //the playfab id we're retrieving. Could be our own ID, if empty: no direction is provided.
                 IfChangedFromDataVersion = Convert.ToUInt32(ifChangedFromDataVersion.Value), //converted from integer value to uint.
             },

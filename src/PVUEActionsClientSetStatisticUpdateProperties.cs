@@ -1,8 +1,9 @@
 namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
-	/// Fills the response array from three parallel inspector arrays indexed together, so versions
-	/// and values must be at least as long as statisticNames or the loop throws. Runs synchronously
+	/// Fills the response array from three parallel inspector arrays indexed together, so values
+	/// must be at least as long as statisticNames or the loop throws; a name without a version
+	/// sends no version. Runs synchronously
 	/// and makes no service call, and errorEvent is never fired here.
 	/// </summary>
 	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
@@ -43,9 +44,9 @@ namespace HutongGames.PlayMaker.Actions
 				// Populate the TheStats variable from the appropirate values
 				TheStats.Add(new PlayFab.ClientModels.StatisticUpdate());
 				TheStats[i].StatisticName = statisticNames[i].Value;
-				// Convert.ToUInt32 throws OverflowException on a negative version, and an unset
-				// FsmInt reads as 0, so the null "first time" case in the tooltip is never sent.
-				TheStats[i].Version = System.Convert.ToUInt32(versions[i].Value);
+				// Convert.ToUInt32 throws OverflowException on a negative version. A name past the
+				// end of versions sends null, the "first time" case in the tooltip.
+				TheStats[i].Version = i < versions.Length ? System.Convert.ToUInt32(versions[i].Value) : (uint?)null;
 				TheStats[i].Value = values[i].Value;
 			}
 			// Check how many are need to be loaded

@@ -29,13 +29,12 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent errorEvent;
 
         /// <summary>
-        /// statistics must hold wrapper StatisticUpdate objects; any other array type makes the as
-        /// cast return null, and the Length read then throws.
+        /// statistics must hold wrapper StatisticUpdate objects; each element is read as one.
         /// </summary>
         public override void OnEnter()
         {
             // Make callback to PlayFab API
-            WeltaLin.ClientModels.StatisticUpdate[] tempSUs = statistics.Values as WeltaLin.ClientModels.StatisticUpdate[];
+            WeltaLin.ClientModels.StatisticUpdate[] tempSUs = System.Array.ConvertAll(statistics.Values, statistic => statistic as WeltaLin.ClientModels.StatisticUpdate);
             PlayFab.ClientModels.StatisticUpdate[] tempSUs2 = new PlayFab.ClientModels.StatisticUpdate[tempSUs.Length];
             for (int i = 0; i < tempSUs2.Length; i++)
             {

@@ -80,10 +80,9 @@ namespace HutongGames.PlayMaker.Actions
             List<PlayFab.ClientModels.ItemPurchaseRequest> clientRequests = new List<PlayFab.ClientModels.ItemPurchaseRequest>();
             for (int i = 0; i < itemIDs.Length; i++)
             {
-                // The FsmArray's Values must actually be a string[]; otherwise "as" gives null and
-                // the List constructor throws ArgumentNullException. The list is a fresh copy, so
-                // later edits to the FsmArray do not reach the request.
-                List<string> clientUpgradeFromItems = new List<string>(upgradeFromItems[i].upgradeFromItems.Values as string[]);
+                // Each value is read as a string. The list is a fresh copy, so later edits to the
+                // FsmArray do not reach the request.
+                List<string> clientUpgradeFromItems = new List<string>(System.Array.ConvertAll(upgradeFromItems[i].upgradeFromItems.Values, value => value as string));
                 // The request is added before its fields are set, so clientRequests[i] always
                 // refers to the object made in this pass.
                 clientRequests.Add(new PlayFab.ClientModels.ItemPurchaseRequest());
@@ -455,14 +454,16 @@ namespace HutongGames.PlayMaker.Actions
             userName.Value = aInfo.Username;
 
             // Title Info
-            titleInfoDisplayName.Value = aInfo.TitleInfo.DisplayName;
-            titleInfoOrigination.Value = aInfo.TitleInfo.Origination.ToString();
-            titleInfoCreated.Value = aInfo.TitleInfo.Created.ToString();
-            titleInfoFirstLogin.Value = aInfo.TitleInfo.FirstLogin.ToString();
-            titleInfoLastLogin.Value = aInfo.TitleInfo.LastLogin.ToString();
-            // isBanned is a nullable bool, and .Value throws InvalidOperationException when it has
-            // no value, so the data must carry a ban flag.
-            titleInfoIsBanned.Value = aInfo.TitleInfo.isBanned.Value;
+            if (aInfo.TitleInfo != null)
+            {
+                titleInfoDisplayName.Value = aInfo.TitleInfo.DisplayName;
+                titleInfoOrigination.Value = aInfo.TitleInfo.Origination.ToString();
+                titleInfoCreated.Value = aInfo.TitleInfo.Created.ToString();
+                titleInfoFirstLogin.Value = aInfo.TitleInfo.FirstLogin.ToString();
+                titleInfoLastLogin.Value = aInfo.TitleInfo.LastLogin.ToString();
+                // isBanned is a nullable bool; an unset flag reads as not banned.
+                titleInfoIsBanned.Value = aInfo.TitleInfo.isBanned.GetValueOrDefault();
+            }
 
             // Private Info
             if (aInfo.PrivateInfo != null)

@@ -76,6 +76,8 @@ namespace PVUE.Tests
             var data = Run<PVUEActionsClientGetCharacterData>(a => a.characterID.Value = conan);
             var readOnly = Run<PVUEActionsClientGetCharacterReadOnlyData>(a => a.characterID.Value = conan);
             var record = Run<PVUEActionsClientGetUserDataRecordPropertiesFromIndex>(a => { a.userDatas = readOnly.Data_Values; a.index.Value = 0; });
+            var dataByKey = Run<PVUEActionsClientGetCharacterData>(a => { a.characterID.Value = conan; a.keys.Values = new object[] { "hp", "mp" }; });
+            var readOnlyByKey = Run<PVUEActionsClientGetCharacterReadOnlyData>(a => { a.characterID.Value = conan; a.keys.Values = new object[] { "class" }; });
 
             Assert.Equal(1, update.dataVersion.Value);
             Assert.Empty(Title.CurrentPlayer.Data.Records);
@@ -83,6 +85,8 @@ namespace PVUE.Tests
             Assert.Equal("40", ((WeltaLin.ClientModels.UserDataRecord)data.Data_Values.Values[0]).userDataRecord.Value);
             Assert.Equal(1, data.dataVersion.Value);
             Assert.Equal(new[] { "class" }, readOnly.Data_Keys.Values);
+            Assert.Equal(new[] { "hp" }, dataByKey.Data_Keys.Values);
+            Assert.Equal(new[] { "class" }, readOnlyByKey.Data_Keys.Values);
             Assert.Equal(new object[] { "barbarian", UserDataPermission.Public }, new object[] { record.value.Value, record.permission.Value });
             AssertFailed(Run<PVUEActionsClientUpdateCharacterData>(a => a.characterID.Value = "nobody"), PlayFabErrorCode.CharacterNotFound);
         }
@@ -147,7 +151,7 @@ namespace PVUE.Tests
             var byName = Run<PVUEActionsClientGetPlayerStatistics>(a => a.statisticNames.Values = new[] { "score" });
             var old = ScriptableObject.CreateInstance<WeltaLin.ClientModels.StatisticNameVersion>();
             old.statisticNameVersion = new StatisticNameVersion { StatisticName = "score", Version = 0 };
-            var byVersion = Run<PVUEActionsClientGetPlayerStatistics>(a => a.statisticNameVersions.Values = new[] { old });
+            var byVersion = Run<PVUEActionsClientGetPlayerStatistics>(a => a.statisticNameVersions.Values = new object[] { old });
             var fromIndex = Run<PVUEActionsClientGetStatisticValuePropertiesFromIndex>(a => { a.statistics = byVersion.statistics; a.index.Value = 0; });
             var properties = Run<PVUEActionsClientGetStatisticValueProperties>(a => a.statistics = fromIndex.storeStatistics);
 
@@ -157,6 +161,9 @@ namespace PVUE.Tests
             Assert.Equal(10, properties.value.Value);
             Assert.True(properties.Finished);
             AssertFailed(Post("score", 5, 0), PlayFabErrorCode.InvalidParams);
+            var unversioned = Run<PVUEActionsClientSetStatisticUpdateProperties>(a => { a.statisticNames = new FsmString[] { "score" }; a.values = new FsmInt[] { 30 }; });
+            Assert.True(Run<PVUEActionsClientUpdatePlayerStatistics>(a => a.statistics.Values = new object[] { unversioned.statistics.Values[0] }).Finished);
+            Assert.Equal(30, Title.CurrentPlayer.Statistics["score"][1]);
         }
 
         static StatisticValue Value(PVUEActionsClientGetPlayerStatistics read, int index)
@@ -285,6 +292,16 @@ namespace PVUE.Tests
             Assert.Equal(new object[] { "hi" }, info.TitleData_Values.Values);
             Assert.Equal(42, ((WeltaLin.ClientModels.StatisticValue)info.playerStatistics.Values[0]).statisticValue.Value);
             Assert.True(info.Finished);
+            var googlePayload = ((WeltaLin.ClientModels.GetPlayerCombinedInfoResultPayload)google.infoResultPayload.Value).getPlayerCombinedInfoResultPayload;
+            googlePayload.UserVirtualCurrencyRechargeTimes = null;
+            googlePayload.AccountInfo.TitleInfo.isBanned = null;
+            var unsetBan = Run<PVUEActionsClientGetPlayerCombinedInfoResultPayloadProperties>(a => a.infoResultPayload = google.infoResultPayload);
+            googlePayload.AccountInfo.TitleInfo = null;
+            var noTitleInfo = Run<PVUEActionsClientGetPlayerCombinedInfoResultPayloadProperties>(a => a.infoResultPayload = google.infoResultPayload);
+            Assert.True(unsetBan.Finished && noTitleInfo.Finished);
+            Assert.Empty(unsetBan.VirtualCurrencyRecharge_Keys.Values);
+            Assert.False(unsetBan.titleInfoIsBanned.Value);
+            Assert.Equal("ann@example.org", noTitleInfo.privateInfoEmail.Value);
 
             var onlyAccount = Run<PVUEActionsClientSetPlayerCombinedInfoRequestParamsProperties>(a => a.getUserInfo = true);
             var twitch = Run<PVUEActionsClientLoginWithTwitch>(a => { a.titleID.Value = "T1"; a.accessToken.Value = "tw-ann"; a.infoRequestParameters = onlyAccount.infoRequestParameters; });
@@ -298,6 +315,8 @@ namespace PVUE.Tests
             Assert.Equal(new[] { twitch.playFabId.Value, "tw-ann", Title.CurrentPlayer.LastLogin.ToString() }, new[] { account.playFabID.Value, account.twitchID.Value, account.titleInfoLastLogin.Value });
             Assert.False(account.titleInfoIsBanned.Value);
             Assert.True(account.Finished);
+            payload.AccountInfo.TitleInfo = null;
+            Assert.Equal("tw-ann", Run<PVUEActionsClientGetUserAccountInfoProperties>(a => a.userInfo.Value = userInfo).twitchID.Value);
         }
     }
 }

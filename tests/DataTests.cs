@@ -30,7 +30,7 @@ namespace PVUE.Tests
             var first = Write(new[] { "level", "color" }, new[] { "3", "red" });
             var second = Write(new string[0], new string[0], UserDataPermission.Private, "color");
             var all = Run<PVUEActionsClientGetUserData>();
-            var some = Run<PVUEActionsClientGetUserData>(a => a.keys.Values = new[] { "level", "missing" });
+            var some = Run<PVUEActionsClientGetUserData>(a => a.keys.Values = new object[] { "level", "missing" });
 
             Assert.True(first.Finished);
             Assert.Equal(1, first.dataVersion.Value);
@@ -95,6 +95,7 @@ namespace PVUE.Tests
             Assert.Equal(new[] { "gold" }, read.Data_Values_Value.Values);
             Assert.Equal(new[] { "Private" }, read.Data_Values_Permission.Values);
             Assert.Equal(1, read.dataVersion.Value);
+            Assert.Empty(Run<PVUEActionsClientGetUserPublisherData>(a => a.keys.Values = new object[] { "missing" }).Data_Keys.Values);
         }
 
         [Fact]
@@ -106,13 +107,14 @@ namespace PVUE.Tests
             Title.PublisherData["studio"] = "us";
 
             var all = Run<PVUEActionsClientGetTitleData>();
-            var some = Run<PVUEActionsClientGetTitleData>(a => a.keys.Values = new[] { "max" });
+            var some = Run<PVUEActionsClientGetTitleData>(a => a.keys.Values = new object[] { "max" });
             var publisher = Run<PVUEActionsClientGetPublisherData>();
 
             Assert.Equal(new[] { "motd", "max" }, all.Data_Keys.Values);
             Assert.Equal(new[] { "hi", "9" }, all.Data_Values.Values);
             Assert.Equal(new[] { "9" }, some.Data_Values.Values);
             Assert.Equal(new[] { "us" }, publisher.Data_Values.Values);
+            Assert.Equal(new[] { "us" }, Run<PVUEActionsClientGetPublisherData>(a => a.keys.Values = new object[] { "studio", "missing" }).Data_Values.Values);
         }
 
         [Fact]
@@ -274,7 +276,7 @@ namespace PVUE.Tests
         public void LogStatementsAndRegionInfosUnpack()
         {
             var log = ScriptableObject.CreateInstance<WeltaLin.ClientModels.LogStatement>();
-            log.logStatement = new LogStatement { Level = "Warning", Message = "low memory" };
+            log.logStatement = new LogStatement { Level = "Warning", Message = "low memory", Data = new Dictionary<string, object> { { "freeMB", 12 } } };
             var region = ScriptableObject.CreateInstance<WeltaLin.ClientModels.RegionInfo>();
             region.regionInfo = new RegionInfo { Region = Region.EUWest, Name = "EU West", Available = true, PingUrl = "https://eu.ping.invalid" };
 
@@ -286,6 +288,7 @@ namespace PVUE.Tests
             Assert.Equal("Warning", logFromIndex.level.Value);
             Assert.Equal("low memory", logProperties.message.Value);
             Assert.True(logFromIndex.Finished && logProperties.Finished);
+            Assert.Null(logProperties.data.Value);
             Assert.Equal(Region.EUWest, regionFromIndex.region.Value);
             Assert.Equal("EU West", regionProperties.name.Value);
             Assert.True(regionProperties.available.Value);

@@ -11,6 +11,8 @@ namespace PlayFab.ClientModels
 
     public enum TradeStatus { Open, Filled, Cancelled }
 
+    public enum StatisticVersionArchivalStatus { NotScheduled, Scheduled, Queued, InProgress, Complete }
+
     public class CartItem
     {
         public string Description;
@@ -182,6 +184,8 @@ namespace PlayFab.ClientModels
     public class PlayerStatisticVersion
     {
         public DateTime ActivationTime;
+        public string ArchiveDownloadUrl;
+        public StatisticVersionArchivalStatus? ArchiveStatus;
         public DateTime? DeactivationTime;
         public DateTime? ScheduledActivationTime;
         public DateTime? ScheduledDeactivationTime;
