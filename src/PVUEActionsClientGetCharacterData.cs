@@ -86,7 +86,7 @@ namespace HutongGames.PlayMaker.Actions
             // Convert.ToUInt32 throws OverflowException for a negative value, so
             // ifChangedFromDataVersion must be 0 or more. For example, -1 fails before the request
             // is sent.
-            request.IfChangedFromDataVersion = (uint)Convert.ToUInt32(ifChangedFromDataVersion.Value);
+            request.IfChangedFromDataVersion = Convert.ToUInt32(ifChangedFromDataVersion.Value);
             
             PlayFabClientAPI.GetCharacterData(request, result =>
             {

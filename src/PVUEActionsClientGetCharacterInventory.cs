@@ -110,7 +110,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrency_Values.Values = new object[values.Count];
                 for (int i = 0; i < values.Count; i++)
                 {
-                    ((object[])VirtualCurrency_Values.Values)[i] = System.Convert.ToInt32(values[i]);
+                    VirtualCurrency_Values.Values[i] = values[i];
                 }
 
                 VirtualCurrencyRecharge_Keys.Values = remainingTimeKeys.ToArray();

@@ -81,7 +81,7 @@ namespace HutongGames.PlayMaker.Actions
             
             request.Keys = ourKeys;
             // A negative ifChangedFromDataVersion makes Convert.ToUInt32 throw OverflowException.
-            request.IfChangedFromDataVersion = (uint)Convert.ToUInt32(ifChangedFromDataVersion.Value);
+            request.IfChangedFromDataVersion = Convert.ToUInt32(ifChangedFromDataVersion.Value);
             
             PlayFabClientAPI.GetCharacterReadOnlyData(request, result =>
             {

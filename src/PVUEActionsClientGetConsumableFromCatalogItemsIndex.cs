@@ -47,7 +47,7 @@ namespace HutongGames.PlayMaker.Actions
     			if(valueCatalogItem.Consumable.UsagePeriod.HasValue)
     			{
     				// The value is narrowed to float, which can lose precision for large periods.
-    				usagePeriod.Value = (float)System.Convert.ToDouble(valueCatalogItem.Consumable.UsagePeriod.Value);
+    				usagePeriod.Value = valueCatalogItem.Consumable.UsagePeriod.Value;
     			}
     			usagePeriodGroup.Value = valueCatalogItem.Consumable.UsagePeriodGroup;
             } else {

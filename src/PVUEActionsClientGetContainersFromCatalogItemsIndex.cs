@@ -44,7 +44,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // The index must be within the catalog array. A slot of another type becomes null and
             // then fails.
-            WeltaLin.ClientModels.CatalogItem item = ((object[])catalog.Values)[index.Value] as WeltaLin.ClientModels.CatalogItem;
+            WeltaLin.ClientModels.CatalogItem item = catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem;
             PlayFab.ClientModels.CatalogItem determinedItem = item.catalogItem;
 
             if (determinedItem.Container != null)
@@ -67,7 +67,7 @@ namespace HutongGames.PlayMaker.Actions
                     VirtualCurrencyContents_Values.Values = new object[values.Count];
                     for (int i = 0; i < values.Count; i++)
                     {
-                        ((object[])VirtualCurrencyContents_Values.Values)[i] = System.Convert.ToInt32(values[i]);
+                        VirtualCurrencyContents_Values.Values[i] = System.Convert.ToInt32(values[i]);
                     }
                 }
                 else

@@ -83,12 +83,12 @@ namespace HutongGames.PlayMaker.Actions
             // earlier value.
             if (determinedItemInstance.RemainingUses.HasValue)
             {
-                remainingUses.Value = int.Parse(determinedItemInstance.RemainingUses.ToString());
+                remainingUses.Value = determinedItemInstance.RemainingUses.Value;
             }
 
             if (determinedItemInstance.UsesIncrementedBy.HasValue)
             {
-                usesIncrementedBy.Value = int.Parse(determinedItemInstance.UsesIncrementedBy.ToString());
+                usesIncrementedBy.Value = determinedItemInstance.UsesIncrementedBy.Value;
             }
 
             annotation.Value = determinedItemInstance.Annotation;
@@ -96,9 +96,8 @@ namespace HutongGames.PlayMaker.Actions
             bundleParent.Value = determinedItemInstance.BundleParent;
             displayName.Value = determinedItemInstance.DisplayName;
             unitCurrency.Value = determinedItemInstance.UnitCurrency;
-            // The price is parsed without a presence check, so its text must be a whole number in
-            // int range.
-            unitPrice.Value = int.Parse(determinedItemInstance.UnitPrice.ToString());
+            // Convert.ToInt32 throws if the unsigned price exceeds int.MaxValue.
+            unitPrice.Value = System.Convert.ToInt32(determinedItemInstance.UnitPrice);
             
             if(determinedItemInstance.BundleContents != null)
             {

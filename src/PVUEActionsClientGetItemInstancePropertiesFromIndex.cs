@@ -73,10 +73,10 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
 		{
 
-            // The array values are cast to object[] and indexed directly, so the index must lie
-            // between zero and the array length minus one. A slot holding another type becomes
-            // null through the "as" cast, and the next line then dereferences it.
-            WeltaLin.ClientModels.ItemInstance item = ((object[])itemInstance.Values)[index.Value] as WeltaLin.ClientModels.ItemInstance;
+            // The index must lie between zero and the array length minus one. A slot holding
+            // another type becomes null through the "as" cast, and the next line then
+            // dereferences it.
+            WeltaLin.ClientModels.ItemInstance item = itemInstance.Values[index.Value] as WeltaLin.ClientModels.ItemInstance;
             PlayFab.ClientModels.ItemInstance determinedItemInstance = item.itemInstance;
 
             itemID.Value = determinedItemInstance.ItemId;
@@ -91,14 +91,12 @@ namespace HutongGames.PlayMaker.Actions
             // whatever it held from an earlier run.
             if (determinedItemInstance.RemainingUses.HasValue)
             {
-                // The count is formatted as text and parsed back, so the value must fit in an int
-                // to parse.
-                remainingUses.Value = int.Parse(determinedItemInstance.RemainingUses.ToString());
+                remainingUses.Value = determinedItemInstance.RemainingUses.Value;
             }
 
             if (determinedItemInstance.UsesIncrementedBy.HasValue)
             {
-                usesIncrementedBy.Value = int.Parse(determinedItemInstance.UsesIncrementedBy.ToString());
+                usesIncrementedBy.Value = determinedItemInstance.UsesIncrementedBy.Value;
             }
 
             annotation.Value = determinedItemInstance.Annotation;
@@ -106,9 +104,8 @@ namespace HutongGames.PlayMaker.Actions
             bundleParent.Value = determinedItemInstance.BundleParent;
             displayName.Value = determinedItemInstance.DisplayName;
             unitCurrency.Value = determinedItemInstance.UnitCurrency;
-            // Unlike the use counts, the price is parsed without a presence check. Its text form
-            // must therefore be a whole number within int range.
-            unitPrice.Value = int.Parse(determinedItemInstance.UnitPrice.ToString());
+            // Convert.ToInt32 throws if the unsigned price exceeds int.MaxValue.
+            unitPrice.Value = System.Convert.ToInt32(determinedItemInstance.UnitPrice);
             
             // When there are no bundle contents, the earlier array content stays unchanged rather
             // than being cleared.

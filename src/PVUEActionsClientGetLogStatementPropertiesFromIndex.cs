@@ -44,7 +44,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // The index must be within the array. A slot of another type becomes null and then
             // fails.
-            WeltaLin.ClientModels.LogStatement logS = ((object[])logStatements.Values)[index.Value] as WeltaLin.ClientModels.LogStatement;
+            WeltaLin.ClientModels.LogStatement logS = logStatements.Values[index.Value] as WeltaLin.ClientModels.LogStatement;
             PlayFab.ClientModels.LogStatement determinedLogStatement = logS.logStatement;
 
             level.Value = determinedLogStatement.Level;

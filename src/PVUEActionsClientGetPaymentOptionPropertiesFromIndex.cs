@@ -48,7 +48,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // The index must be within the array bounds. A slot of another type becomes null and
             // then fails on the next line.
-            WeltaLin.ClientModels.PaymentOption paymentOption = ((object[])this.paymentOption.Values)[index.Value] as WeltaLin.ClientModels.PaymentOption;
+            WeltaLin.ClientModels.PaymentOption paymentOption = this.paymentOption.Values[index.Value] as WeltaLin.ClientModels.PaymentOption;
             PlayFab.ClientModels.PaymentOption determinedPaymentOption = paymentOption.paymentOption;
 
             currency.Value = determinedPaymentOption.Currency;

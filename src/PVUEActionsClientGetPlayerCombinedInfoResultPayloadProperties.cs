@@ -209,7 +209,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrency_Values.Values = new object[listValues.Count];
                 for (int i = 0; i < listValues.Count; i++)
                 {
-                    VirtualCurrency_Values.Values[i] = System.Convert.ToInt32(listValues[i]);
+                    VirtualCurrency_Values.Values[i] = listValues[i];
                 }
 
                 VirtualCurrencyRecharge_Keys.Values = listRechargeKeys.ToArray();

@@ -46,11 +46,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             PlayFab.ClientModels.RegionInfo theRegionInfo = (regionFound.Value as WeltaLin.ClientModels.RegionInfo).regionInfo;
 
-            // Round-trips the region through its name to produce a value typed as the SDK Region
-            // enum for the FsmEnum variable.
-            PlayFab.ClientModels.Region theRegion = (PlayFab.ClientModels.Region)System.Enum.Parse(theRegionInfo.Region.GetType(), theRegionInfo.Region.ToString());
-
-            region.Value = theRegion;
+            region.Value = theRegionInfo.Region;
             name.Value = theRegionInfo.Name;
             available.Value = theRegionInfo.Available;
             pingURL.Value = theRegionInfo.PingUrl;

@@ -55,10 +55,7 @@ namespace HutongGames.PlayMaker.Actions
 
             PlayFab.ClientModels.RegionInfo theRegionInfo = theRegion.regionInfo;
 
-            // The region goes through a name round-trip so the FsmEnum holds the SDK Region type.
-            PlayFab.ClientModels.Region theRegionEnum = (PlayFab.ClientModels.Region)System.Enum.Parse(theRegionInfo.Region.GetType(), theRegionInfo.Region.ToString());
-
-            region.Value = theRegionEnum;
+            region.Value = theRegionInfo.Region;
             name.Value = theRegionInfo.Name;
             available.Value = theRegionInfo.Available;
             pingURL.Value = theRegionInfo.PingUrl;

@@ -103,13 +103,9 @@ namespace HutongGames.PlayMaker.Actions
             // LastUpdated is turned into text with the current culture's default format, so the
             // string can differ between machines.
             lastUpdated.Value = sharedGroupData.LastUpdated.ToString();
-            // The permission is rebuilt by parsing its own name against its own runtime type. The
-            // cast to UserDataPermission succeeds only when that runtime type is
-            // UserDataPermission.
-            var sharedGroupDataPermission = (UserDataPermission)Enum.Parse(sharedGroupData.Permission.GetType(), sharedGroupData.Permission.ToString());
             // The FsmEnum is declared with UserDataPermission as its object type, so the value
             // assigned here has to be of that enum.
-            permission.Value = sharedGroupDataPermission;
+            permission.Value = sharedGroupData.Permission.Value;
                     
             // End the function
             Finish();

@@ -113,10 +113,7 @@ namespace HutongGames.PlayMaker.Actions
             value.Value = sharedGroupData.Value;
             lastUpdatedBy.Value = sharedGroupData.LastUpdatedBy;
             lastUpdated.Value = sharedGroupData.LastUpdated.ToString();
-            // Parses the permission's name against its own runtime type, so the cast holds only if
-            // that type is UserDataPermission.
-            var sharedGroupDataPermission = (UserDataPermission)Enum.Parse(sharedGroupData.Permission.GetType(), sharedGroupData.Permission.ToString());
-            permission.Value = sharedGroupDataPermission;
+            permission.Value = sharedGroupData.Permission.Value;
 
             // Store the object
             storeTheSharedGroup.Value = playfabSharedGroupDataRecord;

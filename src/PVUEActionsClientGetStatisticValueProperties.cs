@@ -108,11 +108,9 @@ namespace HutongGames.PlayMaker.Actions
             var statistics_PlayFab = playfabStatistics.statisticValue;
 
             statisticName.Value = statistics_PlayFab.StatisticName;
-            // Convert.ToInt32 throws OverflowException when the source is outside the Int32 range.
-            // For an Int32 source it passes the value through unchanged, for example 150 stays
-            // 150.
-            value.Value = Convert.ToInt32(statistics_PlayFab.Value);
-            // Version goes through the same conversion, so the same overflow rule holds.
+            value.Value = statistics_PlayFab.Value;
+            // Convert.ToInt32 throws OverflowException when the unsigned version is outside the
+            // Int32 range.
             version.Value = Convert.ToInt32(statistics_PlayFab.Version);
 
             // Store the object

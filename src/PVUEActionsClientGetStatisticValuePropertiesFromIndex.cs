@@ -114,8 +114,8 @@ namespace HutongGames.PlayMaker.Actions
             var statistics_PlayFab = values.statisticValue;
 
             statisticName.Value = statistics_PlayFab.StatisticName;
-            // Convert.ToInt32 throws on values outside the Int32 range rather than wrapping them.
-            value.Value = Convert.ToInt32(statistics_PlayFab.Value);
+            value.Value = statistics_PlayFab.Value;
+            // Convert.ToInt32 throws on versions outside the Int32 range rather than wrapping them.
             version.Value = Convert.ToInt32(statistics_PlayFab.Version);
 
             // Store the object

@@ -118,7 +118,7 @@ namespace HutongGames.PlayMaker.Actions
                 VCAmount_Values.Values = new object[vcAmountValues.Count];
                 for (int i = 0; i < vcAmountValues.Count; i++)
                 {
-                    ((object[])VCAmount_Values.Values)[i] = vcAmountValues[i];
+                    VCAmount_Values.Values[i] = vcAmountValues[i];
                 }
 
                 // Convert.ToInt32 rounds a fractional value to the nearest integer (banker's
@@ -139,7 +139,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrency_Values.Values = new object[values.Count];
                 for (int i = 0; i < values.Count; i++)
                 {
-                    ((object[])VirtualCurrency_Values.Values)[i] = System.Convert.ToInt32(values[i]);
+                    VirtualCurrency_Values.Values[i] = values[i];
                 }
 
                 if (log)

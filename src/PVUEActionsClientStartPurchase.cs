@@ -83,9 +83,7 @@ namespace HutongGames.PlayMaker.Actions
                 tempItems.Add(new PlayFab.ClientModels.ItemPurchaseRequest());
                 var item = finalItems[i];
                 tempItems[i].ItemId = item.ItemId;
-                // Convert.ToUInt32 throws OverflowException on a negative value instead of
-                // wrapping it.
-                tempItems[i].Quantity = Convert.ToUInt32(item.Quantity);
+                tempItems[i].Quantity = item.Quantity;
                 tempItems[i].Annotation = item.Annotation;
 
                 var upgrades = new List<string>();
@@ -143,7 +141,7 @@ namespace HutongGames.PlayMaker.Actions
                 // type can read them.
                 VirtualCurrencyBalances_Values.Values = new object[valuesList.Count];
                 for (int i = 0; i < result.VirtualCurrencyBalances.Values.Count; i++){
-                    ((object[])VirtualCurrencyBalances_Values.Values)[i] = valuesList[i];
+                    VirtualCurrencyBalances_Values.Values[i] = valuesList[i];
                 }
 
                 if (log) {Debug.Log("PVUELog - Starting Purchase was successful (Client)!");}

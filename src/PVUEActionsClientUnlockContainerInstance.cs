@@ -98,7 +98,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrency_Values.Values = new object[valuesList.Count];
                 for (int i = 0; i < valuesList.Count; i++)
                 {
-                    ((object[])VirtualCurrency_Values.Values)[i] = Convert.ToInt32(valuesList[i]);
+                    VirtualCurrency_Values.Values[i] = Convert.ToInt32(valuesList[i]);
                 }
 
                 if (log) {Debug.Log("PVUELog - Unlocking Container Instance was successful (Client)!");}

@@ -94,7 +94,7 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrency_Values.Values = new object[valuesList.Count];
                 for (int i = 0; i < valuesList.Count; i++)
                 {
-                    ((object[])VirtualCurrency_Values.Values)[i] = Convert.ToInt32(valuesList[i]);
+                    VirtualCurrency_Values.Values[i] = Convert.ToInt32(valuesList[i]);
                 }
 
                 if (log) {Debug.Log("PVUELog - Unlocking Container Item was successful (Client)!");}

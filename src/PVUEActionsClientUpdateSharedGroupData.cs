@@ -59,9 +59,8 @@ namespace HutongGames.PlayMaker.Actions
 				keysToRemove.Add(value);
 			}
 			
-			// The enum is re-parsed from its own type and name, so the cast holds only when the
-			// field's ObjectType stays UserDataPermission.
-			UserDataPermission permission = (UserDataPermission)System.Enum.Parse(this.permission.Value.GetType(), this.permission.Value.ToString());
+			// The cast holds only when the field's ObjectType stays UserDataPermission.
+			UserDataPermission permission = (UserDataPermission)this.permission.Value;
 		
 			// The call is asynchronous and OnEnter returns at once. The action stays active until
 			// one of the callbacks finishes it or fires the error event.

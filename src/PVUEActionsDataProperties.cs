@@ -77,10 +77,7 @@ namespace HutongGames.PlayMaker.Actions
             // differently on players' machines; parse it with that culture if it is ever read
             // back.
             lastUpdated.Value = dataRecord.LastUpdated.ToString();
-            // Parses the enum's own name back into the same enum type, so the result always equals
-            // the original value; for example Public becomes "Public", then Public again.
-            UserDataPermission permissionParse = (UserDataPermission)System.Enum.Parse((dataRecord.Permission).GetType(), dataRecord.Permission.ToString());
-            permission.Value = permissionParse;
+            permission.Value = dataRecord.Permission.Value;
 
             // All outputs are written in one frame, so the action ends at once and the state can
             // move on.
@@ -151,10 +148,7 @@ namespace HutongGames.PlayMaker.Actions
             value.Value = dataRecord.Value;
             // Same culture-dependent formatting as in the single-record action.
             lastUpdated.Value = dataRecord.LastUpdated.ToString();
-            // Round-trips the permission through its name into the same enum type, leaving its
-            // value unchanged.
-            UserDataPermission permissionParse = (UserDataPermission)System.Enum.Parse((dataRecord.Permission).GetType(), dataRecord.Permission.ToString());
-            permission.Value = permissionParse;
+            permission.Value = dataRecord.Permission.Value;
 
             // Stores the wrapper itself, not a copy, so later actions work on the same object that
             // sits in the array.

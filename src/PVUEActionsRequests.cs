@@ -210,16 +210,16 @@ namespace HutongGames.PlayMaker.Actions
             clientRequestParameters.GetUserData = getUserData;
             // Copies the inspector array into a new list, so editing the field later does not
             // change a request that was already built.
-            clientRequestParameters.UserDataKeys = new List<string>((string[])userDataKeys);
+            clientRequestParameters.UserDataKeys = new List<string>(userDataKeys);
             clientRequestParameters.GetUserReadOnlyData = getUserReadOnlyData;
-            clientRequestParameters.UserReadOnlyDataKeys = new List<string>((string[])userReadOnlyDataKeys);
+            clientRequestParameters.UserReadOnlyDataKeys = new List<string>(userReadOnlyDataKeys);
             clientRequestParameters.GetCharacterInventories = getCharacterInventory;
             clientRequestParameters.GetCharacterList = getCharacterList;
             clientRequestParameters.GetTitleData = getTitleData;
-            clientRequestParameters.TitleDataKeys = new List<string>((string[])titleDataKeys);
+            clientRequestParameters.TitleDataKeys = new List<string>(titleDataKeys);
             clientRequestParameters.GetPlayerStatistics = getPlayerStatistics;
             // The statistic names are copied in their inspector order.
-            clientRequestParameters.PlayerStatisticNames = new List<string>((string[])playerStatisticNames);
+            clientRequestParameters.PlayerStatisticNames = new List<string>(playerStatisticNames);
 
             // Wrapped so the PlayFab parameters can be stored in the Object-typed FsmObject
             // output.
@@ -307,8 +307,7 @@ namespace HutongGames.PlayMaker.Actions
         #endregion
 
         /// <summary>
-        /// Builds the same parameter set as the "SetGet" action, field for field. The arrays are
-        /// passed without a cast, and the result is the same because they are already string[].
+        /// Builds the same parameter set as the "SetGet" action, field for field.
         /// </summary>
         public override void OnEnter()
         {
