@@ -115,9 +115,6 @@ namespace HutongGames.PlayMaker.Actions
 
                 VirtualCurrencyRecharge_Keys.Values = remainingTimeKeys.ToArray();
 
-                // This object[] is replaced a few lines down by remainingTimeArray, so only its
-                // length is briefly visible.
-                VirtualCurrencyRecharge_Values.Values = new object[remainingTimeValues.Count];
                 WeltaLin.ClientModels.VirtualCurrencyRechargeTime[] remainingTimeArray = new WeltaLin.ClientModels.VirtualCurrencyRechargeTime[result.VirtualCurrencyRechargeTimes.Count];
                 // Uses the dictionary count while indexing remainingTimeValues, which was built
                 // from the same dictionary and so has the same length.

@@ -50,11 +50,9 @@ namespace HutongGames.PlayMaker.Actions
                 tempStatisticNameVersions = Array.ConvertAll(statisticNameVersions.Values, nameVersion => nameVersion as WeltaLin.ClientModels.StatisticNameVersion);
                 //create another temp StatisticNameVersion[] var.
                 PlayFab.ClientModels.StatisticNameVersion[] tempSNVs = new PlayFab.ClientModels.StatisticNameVersion[tempStatisticNameVersions.Length];
-                // Each wrapper's PlayFab object is copied into the request array; the new object
-                // made just before is overwritten at once.
+                // Each wrapper's PlayFab object is copied into the request array.
                 for (int i = 0; i < tempSNVs.Length; i++)
                 {
-                    tempSNVs[i] = new PlayFab.ClientModels.StatisticNameVersion();
                     tempSNVs[i] = tempStatisticNameVersions[i].statisticNameVersion;
                 }
                 //create new statistic update list. 

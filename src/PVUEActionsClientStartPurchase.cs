@@ -70,9 +70,6 @@ namespace HutongGames.PlayMaker.Actions
             // items.
             var finalItems = new PlayFab.ClientModels.ItemPurchaseRequest[pelririxItems.Length];
             for (int i = 0; i < finalItems.Length; i++){
-                finalItems[i] = new PlayFab.ClientModels.ItemPurchaseRequest();
-                // The new instance made on the line above is replaced at once by the request the
-                // scriptable wraps.
                 finalItems[i] = pelririxItems[i].itemPurchaseRequest;
             }
 

@@ -38,9 +38,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.ClientModels.StatisticUpdate[] tempSUs2 = new PlayFab.ClientModels.StatisticUpdate[tempSUs.Length];
             for (int i = 0; i < tempSUs2.Length; i++)
             {
-                // The new object is replaced by the wrapper's own PlayFab instance on the next
-                // line, so the request refers to those instances.
-                tempSUs2[i] = new PlayFab.ClientModels.StatisticUpdate();
+                // The request refers to the wrappers' own PlayFab instances.
                 tempSUs2[i] = tempSUs[i].statisticUpdate;
             }
             //create new statistic update list.

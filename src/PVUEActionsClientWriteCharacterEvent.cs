@@ -64,8 +64,6 @@ namespace HutongGames.PlayMaker.Actions
 
 			for (int i = 0; i < jsonObjectValues.Length; i++)
 			{
-				jsonObjectValues[i] = new PlayFab.Json.JsonObject();
-
 				jsonObjectValues[i] = (values[i] as WeltaLin.JsonObject).jsonObject;
 			}
 
