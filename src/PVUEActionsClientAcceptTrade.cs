@@ -42,20 +42,20 @@ namespace HutongGames.PlayMaker.Actions
         {
 			// Each value is read as a string. An empty array sends an empty list rather than
 			// null, although the tooltip says a gift uses null.
-			List<string> consumedFound = new List<string>(System.Array.ConvertAll(acceptedInstanceIds.Values, value => value as string));
+			List<string> acceptedIds = new List<string>(System.Array.ConvertAll(acceptedInstanceIds.Values, value => value as string));
 			
             PlayFab.PlayFabClientAPI.AcceptTrade(new AcceptTradeRequest()
             {
                 OfferingPlayerId = offeringPlayerID.Value,
                 TradeId = tradeID.Value,
-                AcceptedInventoryInstanceIds = consumedFound,
+                AcceptedInventoryInstanceIds = acceptedIds,
             }, result =>
             {
                 // A new wrapper is created per call and replaces whatever object the variable
                 // held.
-                WeltaLin.ClientModels.TradeInfo tradeInfo_ = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
-                tradeInfo_.tradeInfo = result.Trade;
-                tradeInfo.Value = tradeInfo_;
+                WeltaLin.ClientModels.TradeInfo tradeFound = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.TradeInfo>();
+                tradeFound.tradeInfo = result.Trade;
+                tradeInfo.Value = tradeFound;
                 if (log == true)
                 {
                     UnityEngine.Debug.Log("PVUELog - Accepting Trade was successful (Client)!");

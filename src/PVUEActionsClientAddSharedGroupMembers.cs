@@ -38,16 +38,16 @@ namespace HutongGames.PlayMaker.Actions
         {
            // Each entry is cast with "as string", so anything that is not a string is sent as null
            // and is not skipped.
-           var temp = new List<string>();
+           var memberIds = new List<string>();
             for (int i = 0; i < playfabIDs.Values.Length; i++)
             {
-                temp.Add(playfabIDs.Values[i] as string);
+                memberIds.Add(playfabIDs.Values[i] as string);
             }
 
             var request = new PlayFab.ClientModels.AddSharedGroupMembersRequest()
             {
                 SharedGroupId = shareGroupID.Value,
-                PlayFabIds = temp
+                PlayFabIds = memberIds
             };
 
             // Success only finishes the state. No response data is stored.

@@ -175,7 +175,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.ClientModels.GetPlayerCombinedInfoResultPayload theInfoResultPayload = (infoResultPayload.Value as GetPlayerCombinedInfoResultPayload).getPlayerCombinedInfoResultPayload;
             // Account fields are copied first; the collection sections below do not depend on
             // them.
-            TheResults(theInfoResultPayload);
+            CopyAccountInfo(theInfoResultPayload);
 
             if (theInfoResultPayload.UserInventory != null)
             {
@@ -323,80 +323,80 @@ namespace HutongGames.PlayMaker.Actions
         /// Copies account and per-platform identity fields into string and bool variables. Every
         /// section is skipped when AccountInfo is null.
         /// </summary>
-        private void TheResults(PlayFab.ClientModels.GetPlayerCombinedInfoResultPayload theInForResult)
+        private void CopyAccountInfo(PlayFab.ClientModels.GetPlayerCombinedInfoResultPayload payload)
         {
-            if (theInForResult.AccountInfo != null)
+            if (payload.AccountInfo != null)
             {
-                accountInfoPlayFabID.Value = theInForResult.AccountInfo.PlayFabId;
+                accountInfoPlayFabID.Value = payload.AccountInfo.PlayFabId;
                 // Timestamps are turned into text with ToString, so their format follows the
                 // runtime's current culture.
-                accountInfoCreated.Value = theInForResult.AccountInfo.Created.ToString();
-                accountInfoUserName.Value = theInForResult.AccountInfo.Username;
+                accountInfoCreated.Value = payload.AccountInfo.Created.ToString();
+                accountInfoUserName.Value = payload.AccountInfo.Username;
                 // The title info block is guarded like the linked-account blocks below.
-                if (theInForResult.AccountInfo.TitleInfo != null)
+                if (payload.AccountInfo.TitleInfo != null)
                 {
-                    titleInfoDisplayName.Value = theInForResult.AccountInfo.TitleInfo.DisplayName;
-                    titleInfoOrigination.Value = theInForResult.AccountInfo.TitleInfo.Origination.ToString();
-                    titleInfoCreated.Value = theInForResult.AccountInfo.TitleInfo.Created.ToString();
-                    titleInfoFirstLogin.Value = theInForResult.AccountInfo.TitleInfo.FirstLogin.ToString();
-                    titleInfoLastLogin.Value = theInForResult.AccountInfo.TitleInfo.LastLogin.ToString();
+                    titleInfoDisplayName.Value = payload.AccountInfo.TitleInfo.DisplayName;
+                    titleInfoOrigination.Value = payload.AccountInfo.TitleInfo.Origination.ToString();
+                    titleInfoCreated.Value = payload.AccountInfo.TitleInfo.Created.ToString();
+                    titleInfoFirstLogin.Value = payload.AccountInfo.TitleInfo.FirstLogin.ToString();
+                    titleInfoLastLogin.Value = payload.AccountInfo.TitleInfo.LastLogin.ToString();
                     // An unset ban flag reads as not banned.
-                    titleInfoIsBanned.Value = theInForResult.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
+                    titleInfoIsBanned.Value = payload.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
                 }
                 // Each linked-account block below is guarded on its own, so any combination of
                 // linked platforms is handled.
-                if (theInForResult.AccountInfo.PrivateInfo != null)
+                if (payload.AccountInfo.PrivateInfo != null)
                 {
-                    privateInfoEmail.Value = theInForResult.AccountInfo.PrivateInfo.Email;
+                    privateInfoEmail.Value = payload.AccountInfo.PrivateInfo.Email;
                 }
-                if (theInForResult.AccountInfo.FacebookInfo != null)
+                if (payload.AccountInfo.FacebookInfo != null)
                 {
-                    facebookInfoID.Value = theInForResult.AccountInfo.FacebookInfo.FacebookId;
-                    facebookInfoName.Value = theInForResult.AccountInfo.FacebookInfo.FullName;
+                    facebookInfoID.Value = payload.AccountInfo.FacebookInfo.FacebookId;
+                    facebookInfoName.Value = payload.AccountInfo.FacebookInfo.FullName;
                 }
-                if (theInForResult.AccountInfo.SteamInfo != null)
+                if (payload.AccountInfo.SteamInfo != null)
                 {
-                    steamInfoID.Value = theInForResult.AccountInfo.SteamInfo.SteamId;
-                    steamInfoCountry.Value = theInForResult.AccountInfo.SteamInfo.SteamCountry;
-                    steamInfoCurrency.Value = theInForResult.AccountInfo.SteamInfo.SteamCurrency.ToString();
-                    steamInfoActivation.Value = theInForResult.AccountInfo.SteamInfo.SteamActivationStatus.ToString();
+                    steamInfoID.Value = payload.AccountInfo.SteamInfo.SteamId;
+                    steamInfoCountry.Value = payload.AccountInfo.SteamInfo.SteamCountry;
+                    steamInfoCurrency.Value = payload.AccountInfo.SteamInfo.SteamCurrency.ToString();
+                    steamInfoActivation.Value = payload.AccountInfo.SteamInfo.SteamActivationStatus.ToString();
                 }
-                if (theInForResult.AccountInfo.GameCenterInfo != null)
+                if (payload.AccountInfo.GameCenterInfo != null)
                 {
-                    gameCenterInfoID.Value = theInForResult.AccountInfo.GameCenterInfo.GameCenterId;
+                    gameCenterInfoID.Value = payload.AccountInfo.GameCenterInfo.GameCenterId;
                 }
-                if (theInForResult.AccountInfo.IosDeviceInfo != null)
+                if (payload.AccountInfo.IosDeviceInfo != null)
                 {
-                    iOSInfoDeviceID.Value = theInForResult.AccountInfo.IosDeviceInfo.IosDeviceId;
+                    iOSInfoDeviceID.Value = payload.AccountInfo.IosDeviceInfo.IosDeviceId;
                 }
-                if (theInForResult.AccountInfo.AndroidDeviceInfo != null)
+                if (payload.AccountInfo.AndroidDeviceInfo != null)
                 {
-                    androidInfoDeviceID.Value = theInForResult.AccountInfo.AndroidDeviceInfo.AndroidDeviceId;
+                    androidInfoDeviceID.Value = payload.AccountInfo.AndroidDeviceInfo.AndroidDeviceId;
                 }
-                if (theInForResult.AccountInfo.KongregateInfo != null)
+                if (payload.AccountInfo.KongregateInfo != null)
                 {
-                    kongregateInfoID.Value = theInForResult.AccountInfo.KongregateInfo.KongregateId;
-                    kongregateInfoName.Value = theInForResult.AccountInfo.KongregateInfo.KongregateName;
+                    kongregateInfoID.Value = payload.AccountInfo.KongregateInfo.KongregateId;
+                    kongregateInfoName.Value = payload.AccountInfo.KongregateInfo.KongregateName;
                 }
-                if (theInForResult.AccountInfo.PsnInfo != null)
+                if (payload.AccountInfo.PsnInfo != null)
                 {
-                    PSNInfoAccountID.Value = theInForResult.AccountInfo.PsnInfo.PsnAccountId;
-                    PSNInfoOnlineID.Value = theInForResult.AccountInfo.PsnInfo.PsnOnlineId;
+                    PSNInfoAccountID.Value = payload.AccountInfo.PsnInfo.PsnAccountId;
+                    PSNInfoOnlineID.Value = payload.AccountInfo.PsnInfo.PsnOnlineId;
                 }
-                if (theInForResult.AccountInfo.GoogleInfo != null)
+                if (payload.AccountInfo.GoogleInfo != null)
                 {
-                    googleInfoID.Value = theInForResult.AccountInfo.GoogleInfo.GoogleId;
-                    googleInfoEmail.Value = theInForResult.AccountInfo.GoogleInfo.GoogleEmail;
-                    googleInfoGender.Value = theInForResult.AccountInfo.GoogleInfo.GoogleGender;
-                    googleInfoLocale.Value = theInForResult.AccountInfo.GoogleInfo.GoogleLocale;
+                    googleInfoID.Value = payload.AccountInfo.GoogleInfo.GoogleId;
+                    googleInfoEmail.Value = payload.AccountInfo.GoogleInfo.GoogleEmail;
+                    googleInfoGender.Value = payload.AccountInfo.GoogleInfo.GoogleGender;
+                    googleInfoLocale.Value = payload.AccountInfo.GoogleInfo.GoogleLocale;
                 }
-                if (theInForResult.AccountInfo.XboxInfo != null)
+                if (payload.AccountInfo.XboxInfo != null)
                 {
-                    XBOXInfoID.Value = theInForResult.AccountInfo.XboxInfo.XboxUserId;
+                    XBOXInfoID.Value = payload.AccountInfo.XboxInfo.XboxUserId;
                 }
-                if (theInForResult.AccountInfo.CustomIdInfo != null)
+                if (payload.AccountInfo.CustomIdInfo != null)
                 {
-                    customIDInfoID.Value = theInForResult.AccountInfo.CustomIdInfo.CustomId;
+                    customIDInfoID.Value = payload.AccountInfo.CustomIdInfo.CustomId;
                 }
             }
         }

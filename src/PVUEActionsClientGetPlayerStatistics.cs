@@ -49,17 +49,17 @@ namespace HutongGames.PlayMaker.Actions
                 //create a temp StatisticNameVersion[] var.
                 tempStatisticNameVersions = Array.ConvertAll(statisticNameVersions.Values, nameVersion => nameVersion as WeltaLin.ClientModels.StatisticNameVersion);
                 //create another temp StatisticNameVersion[] var.
-                PlayFab.ClientModels.StatisticNameVersion[] tempSNVs = new PlayFab.ClientModels.StatisticNameVersion[tempStatisticNameVersions.Length];
+                PlayFab.ClientModels.StatisticNameVersion[] requestNameVersions = new PlayFab.ClientModels.StatisticNameVersion[tempStatisticNameVersions.Length];
                 // Each wrapper's PlayFab object is copied into the request array.
-                for (int i = 0; i < tempSNVs.Length; i++)
+                for (int i = 0; i < requestNameVersions.Length; i++)
                 {
-                    tempSNVs[i] = tempStatisticNameVersions[i].statisticNameVersion;
+                    requestNameVersions[i] = tempStatisticNameVersions[i].statisticNameVersion;
                 }
                 //create new statistic update list. 
                 PlayFabClientAPI.GetPlayerStatistics(new GetPlayerStatisticsRequest()
                 {
                     //fill in statistic version nameversions.
-                    StatisticNameVersions = new List<StatisticNameVersion>(tempSNVs),
+                    StatisticNameVersions = new List<StatisticNameVersion>(requestNameVersions),
                 },
                 result =>
                 { //RESPONSE
@@ -91,20 +91,20 @@ namespace HutongGames.PlayMaker.Actions
             else
             { //otherwise statistic names have priority. (first, default)
                 //create new statistic update list. 
-                List<string> tempSNList = new List<string>(); //create temp list.
+                List<string> requestNames = new List<string>(); //create temp list.
 
                 //assign values to temp Statistic update list backing field.
                 for (int i = 0; i < statisticNames.Values.Length; i++)
                 {
                     // Entries that are not strings become null through the as cast and are sent
                     // that way.
-                    tempSNList.Add(statisticNames.Values[i] as string);
+                    requestNames.Add(statisticNames.Values[i] as string);
                 }
 
                 PlayFabClientAPI.GetPlayerStatistics(new GetPlayerStatisticsRequest()
                 {
                     //fill in statistic update statisticNames request field.
-                    StatisticNames = tempSNList,
+                    StatisticNames = requestNames,
                 },
                 result =>
                 { //RESPONSE

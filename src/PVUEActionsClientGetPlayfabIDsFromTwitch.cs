@@ -45,16 +45,16 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// Each array element is cast with "as string", so a non-string entry becomes null in
 			// the request instead of throwing.
-			List<string> request = new List<string>();
+			List<string> requestedIds = new List<string>();
 
 			for (int i = 0; i < twitchIDs.Values.Length; i++)
 			{
-				request.Add(twitchIDs.Values[i] as string);
+				requestedIds.Add(twitchIDs.Values[i] as string);
 			}
 
 			PlayFabClientAPI.GetPlayFabIDsFromTwitchIDs(new GetPlayFabIDsFromTwitchIDsRequest() 
 			{
-				TwitchIds = request,
+				TwitchIds = requestedIds,
 			},
 			result =>
 			{

@@ -105,10 +105,10 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The index is used as given, with no bounds check. A negative value or one at or past
             // the array length throws; for a three-element array only 0, 1 and 2 are valid.
-            var playfabSharedGroupDataRecord = sharedGroups.Values[index.Value] as WeltaLin.ClientModels.SharedGroupDataRecord;
+            var sharedGroupRecordData = sharedGroups.Values[index.Value] as WeltaLin.ClientModels.SharedGroupDataRecord;
             // The cast above gives null when the element is not a WeltaLin SharedGroupDataRecord,
             // and then this access throws.
-            var sharedGroupData = playfabSharedGroupDataRecord.sharedGroupDataRecord;
+            var sharedGroupData = sharedGroupRecordData.sharedGroupDataRecord;
 
             value.Value = sharedGroupData.Value;
             lastUpdatedBy.Value = sharedGroupData.LastUpdatedBy;
@@ -116,7 +116,7 @@ namespace HutongGames.PlayMaker.Actions
             permission.Value = sharedGroupData.Permission.Value;
 
             // Store the object
-            storeTheSharedGroup.Value = playfabSharedGroupDataRecord;
+            storeTheSharedGroup.Value = sharedGroupRecordData;
                     
             // End the function
             Finish();

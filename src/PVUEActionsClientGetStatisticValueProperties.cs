@@ -104,8 +104,8 @@ namespace HutongGames.PlayMaker.Actions
         {
             // Null when the object variable is empty or holds another type, and then the next line
             // throws.
-            var playfabStatistics = statistics.Value as WeltaLin.ClientModels.StatisticValue;
-            var statistics_PlayFab = playfabStatistics.statisticValue;
+            var statisticData = statistics.Value as WeltaLin.ClientModels.StatisticValue;
+            var statistics_PlayFab = statisticData.statisticValue;
 
             statisticName.Value = statistics_PlayFab.StatisticName;
             value.Value = statistics_PlayFab.Value;
@@ -114,7 +114,7 @@ namespace HutongGames.PlayMaker.Actions
             version.Value = Convert.ToInt32(statistics_PlayFab.Version);
 
             // Store the object
-            storeStatistics.Value = playfabStatistics;
+            storeStatistics.Value = statisticData;
                     
             // End the function
             Finish();

@@ -110,8 +110,8 @@ namespace HutongGames.PlayMaker.Actions
         {
             // No bounds check on the index. An index outside 0..Length-1 throws, and an element of
             // another type becomes null through the "as" cast.
-            var values = statistics.Values[index.Value] as WeltaLin.ClientModels.StatisticValue;
-            var statistics_PlayFab = values.statisticValue;
+            var statisticData = statistics.Values[index.Value] as WeltaLin.ClientModels.StatisticValue;
+            var statistics_PlayFab = statisticData.statisticValue;
 
             statisticName.Value = statistics_PlayFab.StatisticName;
             value.Value = statistics_PlayFab.Value;
@@ -119,7 +119,7 @@ namespace HutongGames.PlayMaker.Actions
             version.Value = Convert.ToInt32(statistics_PlayFab.Version);
 
             // Store the object
-            storeStatistics.Value = values;
+            storeStatistics.Value = statisticData;
                     
             // End the function
             Finish();

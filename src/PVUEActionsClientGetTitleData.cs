@@ -50,10 +50,10 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // Both lists come from the same dictionary, so Data_Keys[i] pairs with
                 // Data_Values[i].
-                List<string> list_0 = new List<string>(result.Data.Keys);
-                Data_Keys.Values = list_0.ToArray();
-                List<string> list_1 = new List<string>(result.Data.Values);
-                Data_Values.Values = list_1.ToArray();
+                List<string> dataKeys = new List<string>(result.Data.Keys);
+                Data_Keys.Values = dataKeys.ToArray();
+                List<string> dataValues = new List<string>(result.Data.Values);
+                Data_Values.Values = dataValues.ToArray();
                 if (log == true)
                 {
                     UnityEngine.Debug.Log("PVUELog - Getting Title Data was successful (Client)!");

@@ -34,17 +34,17 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // Make callback to PlayFab API
-            WeltaLin.ClientModels.StatisticUpdate[] tempSUs = System.Array.ConvertAll(statistics.Values, statistic => statistic as WeltaLin.ClientModels.StatisticUpdate);
-            PlayFab.ClientModels.StatisticUpdate[] tempSUs2 = new PlayFab.ClientModels.StatisticUpdate[tempSUs.Length];
-            for (int i = 0; i < tempSUs2.Length; i++)
+            WeltaLin.ClientModels.StatisticUpdate[] statisticWrappers = System.Array.ConvertAll(statistics.Values, statistic => statistic as WeltaLin.ClientModels.StatisticUpdate);
+            PlayFab.ClientModels.StatisticUpdate[] requestStatistics = new PlayFab.ClientModels.StatisticUpdate[statisticWrappers.Length];
+            for (int i = 0; i < requestStatistics.Length; i++)
             {
                 // The request refers to the wrappers' own PlayFab instances.
-                tempSUs2[i] = tempSUs[i].statisticUpdate;
+                requestStatistics[i] = statisticWrappers[i].statisticUpdate;
             }
             //create new statistic update list.
             PlayFabClientAPI.UpdatePlayerStatistics(new UpdatePlayerStatisticsRequest()
             {
-                Statistics = new List<StatisticUpdate>(tempSUs2),
+                Statistics = new List<StatisticUpdate>(requestStatistics),
             },
             result =>
             { //RESPONSE

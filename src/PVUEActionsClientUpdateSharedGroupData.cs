@@ -45,9 +45,9 @@ namespace HutongGames.PlayMaker.Actions
 			Dictionary<string, string> data = new Dictionary<string, string>();
 			for(int i = 0; i < Data_Keys.Values.Length; i++)
 			{
-				string value = Data_Keys.Values[i] as string;
-				string value1 = Data_Values.Values[i] as string;
-				data.Add(value, value1);
+				string key = Data_Keys.Values[i] as string;
+				string value = Data_Values.Values[i] as string;
+				data.Add(key, value);
 			}
 			
 			// An empty KeysToRemove array yields an empty list, not null, so the request always
@@ -55,8 +55,8 @@ namespace HutongGames.PlayMaker.Actions
 			List<string> keysToRemove = new List<string>();
 			for(int i = 0; i < KeysToRemove.Values.Length; i++)
 			{
-				string value = KeysToRemove.Values[i] as string;
-				keysToRemove.Add(value);
+				string key = KeysToRemove.Values[i] as string;
+				keysToRemove.Add(key);
 			}
 			
 			// The cast holds only when the field's ObjectType stays UserDataPermission.

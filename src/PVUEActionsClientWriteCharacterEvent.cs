@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Convert the FSM key-values into local variables so that the request is a dictionary of the keys and values.
-			Dictionary<string, object> keyValuePair = new Dictionary<string, object>();
+			Dictionary<string, object> body = new Dictionary<string, object>();
 			// Each element of Body_Values must be a WeltaLin.JsonObject wrapper. Its inner
 			// jsonObject is what gets sent.
 			object[] values = Body_Values.Values;
@@ -74,7 +74,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// Dictionary.Add throws ArgumentException on a duplicate key and
 				// ArgumentNullException on a null key, so every key must be unique and non-null.
-				keyValuePair.Add(Body_Keys.Values[u] as string, jsonObjectValues[u]);
+				body.Add(Body_Keys.Values[u] as string, jsonObjectValues[u]);
 			}
 
 			PlayFabClientAPI.WriteCharacterEvent(new WriteClientCharacterEventRequest()
@@ -86,7 +86,7 @@ namespace HutongGames.PlayMaker.Actions
 				// Optional
 				Timestamp = string.IsNullOrEmpty(timeStamp.Value) ? (DateTime?)null : Convert.ToDateTime(timeStamp.Value),
 				// Optional
-				Body = keyValuePair
+				Body = body
 			}, (result) =>
 				{
 					// The PlayStream ID is stored before Finish, so the next state can read it.

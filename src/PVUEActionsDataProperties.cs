@@ -204,15 +204,15 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The variable must hold a WeltaLin VirtualCurrencyRechargeTime wrapper, or the cast
             // yields null and the next line throws.
-            WeltaLin.ClientModels.VirtualCurrencyRechargeTime pVCRT = (VirtualCurrencyRechargeTime.Value as WeltaLin.ClientModels.VirtualCurrencyRechargeTime);
+            WeltaLin.ClientModels.VirtualCurrencyRechargeTime rechargeTimeData = (VirtualCurrencyRechargeTime.Value as WeltaLin.ClientModels.VirtualCurrencyRechargeTime);
 
-            PlayFab.ClientModels.VirtualCurrencyRechargeTime vC = pVCRT.virtualCurrencyRechargeTime;
-            secondsToReCharge.Value = vC.SecondsToRecharge;
+            PlayFab.ClientModels.VirtualCurrencyRechargeTime recharge = rechargeTimeData.virtualCurrencyRechargeTime;
+            secondsToReCharge.Value = recharge.SecondsToRecharge;
             // RechargeTime is formatted with the current culture, like the other timestamps here.
-            rechargeTime.Value = vC.RechargeTime.ToString();
+            rechargeTime.Value = recharge.RechargeTime.ToString();
             // The values are copied unchanged: SecondsToRecharge and RechargeMax go straight into
             // the Int variables.
-            rechargeMax.Value = vC.RechargeMax;
+            rechargeMax.Value = recharge.RechargeMax;
 
             Finish();
 
@@ -272,16 +272,16 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // The index must be inside the array bounds, and the element must be the WeltaLin
-            // wrapper type, or vC is null.
-            WeltaLin.ClientModels.VirtualCurrencyRechargeTime vC = VirtualCurrencyRechargeTime.Values[index.Value] as WeltaLin.ClientModels.VirtualCurrencyRechargeTime;
-            PlayFab.ClientModels.VirtualCurrencyRechargeTime vC2 = vC.virtualCurrencyRechargeTime;
-            secondsToReCharge.Value = vC2.SecondsToRecharge;
+            // wrapper type, or rechargeTimeData is null.
+            WeltaLin.ClientModels.VirtualCurrencyRechargeTime rechargeTimeData = VirtualCurrencyRechargeTime.Values[index.Value] as WeltaLin.ClientModels.VirtualCurrencyRechargeTime;
+            PlayFab.ClientModels.VirtualCurrencyRechargeTime recharge = rechargeTimeData.virtualCurrencyRechargeTime;
+            secondsToReCharge.Value = recharge.SecondsToRecharge;
             // Culture-dependent text, the same as the single-value action.
-            rechargeTime.Value = vC2.RechargeTime.ToString();
-            rechargeMax.Value = vC2.RechargeMax;
+            rechargeTime.Value = recharge.RechargeTime.ToString();
+            rechargeMax.Value = recharge.RechargeMax;
 
             // Keeps the wrapper at this index so later actions can use it without indexing again.
-            storeVirtualCurrentTime.Value = vC;
+            storeVirtualCurrentTime.Value = rechargeTimeData;
 
             Finish();
         }
