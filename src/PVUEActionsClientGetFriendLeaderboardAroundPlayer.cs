@@ -47,16 +47,16 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				var leaderboardEntries = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
 				// The array is sized from the result count, so an empty board gives an empty
 				// array.
 				for (int i = 0; i < result.Leaderboard.Count; i++)
 				{
 					// New wrappers are created per call and are not destroyed by this action.
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
-					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
+					leaderboardEntries[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
+					leaderboardEntries[i].playerLeaderboardEntry = result.Leaderboard[i];
 				}
-				leaderBoard.Values = TheArray;
+				leaderBoard.Values = leaderboardEntries;
 
 				if (log)
 					UnityEngine.Debug.Log($"PVUELog - Getting Leaderboard Around Player was successful (Client)!");

@@ -37,16 +37,16 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new WeltaLin.ClientModels.FriendInfo[result.Friends.Count];
+				var friendInfos = new WeltaLin.ClientModels.FriendInfo[result.Friends.Count];
 				// Array length matches the result count, so an empty friend list yields an empty
 				// array rather than null.
 				for (int i = 0; i < result.Friends.Count; i++)
 				{
 					// New wrappers are created on every call; earlier ones are not destroyed here.
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.FriendInfo>();
-					TheArray[i].friendInfo = result.Friends[i];
+					friendInfos[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.FriendInfo>();
+					friendInfos[i].friendInfo = result.Friends[i];
 				}
-				friends.Values = TheArray;
+				friends.Values = friendInfos;
 				if (log)
 					UnityEngine.Debug.Log($"PVUELog - Getting Friends List was successful (Client)!");
 				Finish(); // Close the action

@@ -41,15 +41,15 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				var leaderboardEntries = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
 				// Wraps entries in ScriptableObjects, in order, so the typed FsmArray can hold
 				// them.
 				for (int i = 0; i < result.Leaderboard.Count; i++)
 				{
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
-					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
+					leaderboardEntries[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
+					leaderboardEntries[i].playerLeaderboardEntry = result.Leaderboard[i];
 				}
-				leaderBoard.Values = TheArray;
+				leaderBoard.Values = leaderboardEntries;
 
 				if (log)
 					UnityEngine.Debug.Log($"PVUELog - Getting Leaderboard was successful (Client)!");

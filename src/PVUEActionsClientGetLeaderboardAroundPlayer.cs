@@ -40,15 +40,15 @@ namespace HutongGames.PlayMaker.Actions
 			}, result =>
 			{
 				// Check how many are need to be loaded
-				var TheArray = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
+				var leaderboardEntries = new WeltaLin.ClientModels.PlayerLeaderboardEntry[result.Leaderboard.Count];
 				// One new wrapper per entry, in the service's order; an empty result gives an
 				// empty array.
 				for (int i = 0; i < result.Leaderboard.Count; i++)
 				{
-					TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
-					TheArray[i].playerLeaderboardEntry = result.Leaderboard[i];
+					leaderboardEntries[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.PlayerLeaderboardEntry>();
+					leaderboardEntries[i].playerLeaderboardEntry = result.Leaderboard[i];
 				}
-				leaderBoard.Values = TheArray;
+				leaderBoard.Values = leaderboardEntries;
 
 				// This message matches the friend-around-player action's text, so the log alone
 				// does not tell the two apart.

@@ -35,8 +35,8 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
 		{
 
-            WeltaLin.ClientModels.LogStatement logS = logStatement.Value as WeltaLin.ClientModels.LogStatement;
-            PlayFab.ClientModels.LogStatement determinedLogStatement = logS.logStatement;
+            WeltaLin.ClientModels.LogStatement logStatementData = logStatement.Value as WeltaLin.ClientModels.LogStatement;
+            PlayFab.ClientModels.LogStatement determinedLogStatement = logStatementData.logStatement;
 
             level.Value = determinedLogStatement.Level;
             message.Value = determinedLogStatement.Message;

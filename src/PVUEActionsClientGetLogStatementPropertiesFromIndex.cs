@@ -44,15 +44,15 @@ namespace HutongGames.PlayMaker.Actions
 
             // The index must be within the array. A slot of another type becomes null and then
             // fails.
-            WeltaLin.ClientModels.LogStatement logS = logStatements.Values[index.Value] as WeltaLin.ClientModels.LogStatement;
-            PlayFab.ClientModels.LogStatement determinedLogStatement = logS.logStatement;
+            WeltaLin.ClientModels.LogStatement logStatementData = logStatements.Values[index.Value] as WeltaLin.ClientModels.LogStatement;
+            PlayFab.ClientModels.LogStatement determinedLogStatement = logStatementData.logStatement;
 
             level.Value = determinedLogStatement.Level;
             message.Value = determinedLogStatement.Message;
             // Data that is not a UnityEngine.Object cannot be held by the variable and gives null.
             data.Value = determinedLogStatement.Data as UnityEngine.Object;
 
-            storeLogStatement.Value = logS;
+            storeLogStatement.Value = logStatementData;
 
             Finish();
 

@@ -37,30 +37,30 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Trying to do this from https://api.playfab.com/members/ClientModels/StatisticUpdate/ as JSON Object
-			var TheStats = new System.Collections.Generic.List<PlayFab.ClientModels.StatisticUpdate>();
+			var statisticUpdates = new System.Collections.Generic.List<PlayFab.ClientModels.StatisticUpdate>();
 			// Check how many are need to be loaded
 			for (int i = 0; i < statisticNames.Length; i++)
 			{
-				// Populate the TheStats variable from the appropirate values
-				TheStats.Add(new PlayFab.ClientModels.StatisticUpdate());
-				TheStats[i].StatisticName = statisticNames[i].Value;
+				// Populate statisticUpdates from the appropriate values
+				statisticUpdates.Add(new PlayFab.ClientModels.StatisticUpdate());
+				statisticUpdates[i].StatisticName = statisticNames[i].Value;
 				// Convert.ToUInt32 throws OverflowException on a negative version. A name past the
 				// end of versions sends null, the "first time" case in the tooltip.
-				TheStats[i].Version = i < versions.Length ? System.Convert.ToUInt32(versions[i].Value) : (uint?)null;
-				TheStats[i].Value = values[i].Value;
+				statisticUpdates[i].Version = i < versions.Length ? System.Convert.ToUInt32(versions[i].Value) : (uint?)null;
+				statisticUpdates[i].Value = values[i].Value;
 			}
 			// Check how many are need to be loaded
-			var TheArray = new WeltaLin.ClientModels.StatisticUpdate[TheStats.Count];
-			for (int i = 0; i < TheStats.Count; i++)
+			var statisticWrappers = new WeltaLin.ClientModels.StatisticUpdate[statisticUpdates.Count];
+			for (int i = 0; i < statisticUpdates.Count; i++)
 			{
 				// Each entry is a new ScriptableObject created per run; the action does not
 				// destroy earlier ones.
-				TheArray[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.StatisticUpdate>();
-				TheArray[i].statisticUpdate = TheStats[i];
+				statisticWrappers[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ClientModels.StatisticUpdate>();
+				statisticWrappers[i].statisticUpdate = statisticUpdates[i];
 			}
 			// Replaces the whole array, so an empty statisticNames leaves the variable with zero
 			// entries.
-			statistics.Values = TheArray;
+			statistics.Values = statisticWrappers;
 			Finish(); // Close the action
 		}
 	}

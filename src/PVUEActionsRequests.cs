@@ -445,108 +445,108 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The variable must hold a WeltaLin UserAccountInfo wrapper; otherwise the cast yields
             // null and this line throws.
-            PlayFab.ClientModels.UserAccountInfo aInfo = (userInfo.Value as WeltaLin.ClientModels.UserAccountInfo).userAccountInfo;
+            PlayFab.ClientModels.UserAccountInfo accountInfo = (userInfo.Value as WeltaLin.ClientModels.UserAccountInfo).userAccountInfo;
 
-            playFabID.Value = aInfo.PlayFabId;
+            playFabID.Value = accountInfo.PlayFabId;
             // Every timestamp in this action is turned into text with the current culture.
-            created.Value = aInfo.Created.ToString();
-            userName.Value = aInfo.Username;
+            created.Value = accountInfo.Created.ToString();
+            userName.Value = accountInfo.Username;
 
             // Title Info
-            if (aInfo.TitleInfo != null)
+            if (accountInfo.TitleInfo != null)
             {
-                titleInfoDisplayName.Value = aInfo.TitleInfo.DisplayName;
-                titleInfoOrigination.Value = aInfo.TitleInfo.Origination.ToString();
-                titleInfoCreated.Value = aInfo.TitleInfo.Created.ToString();
-                titleInfoFirstLogin.Value = aInfo.TitleInfo.FirstLogin.ToString();
-                titleInfoLastLogin.Value = aInfo.TitleInfo.LastLogin.ToString();
+                titleInfoDisplayName.Value = accountInfo.TitleInfo.DisplayName;
+                titleInfoOrigination.Value = accountInfo.TitleInfo.Origination.ToString();
+                titleInfoCreated.Value = accountInfo.TitleInfo.Created.ToString();
+                titleInfoFirstLogin.Value = accountInfo.TitleInfo.FirstLogin.ToString();
+                titleInfoLastLogin.Value = accountInfo.TitleInfo.LastLogin.ToString();
                 // isBanned is a nullable bool; an unset flag reads as not banned.
-                titleInfoIsBanned.Value = aInfo.TitleInfo.isBanned.GetValueOrDefault();
+                titleInfoIsBanned.Value = accountInfo.TitleInfo.isBanned.GetValueOrDefault();
             }
 
             // Private Info
-            if (aInfo.PrivateInfo != null)
+            if (accountInfo.PrivateInfo != null)
             {
-                privateInfoEmail.Value = aInfo.PrivateInfo.Email;
+                privateInfoEmail.Value = accountInfo.PrivateInfo.Email;
             }
 
             // FacebookInfo
-            if (aInfo.FacebookInfo != null)
+            if (accountInfo.FacebookInfo != null)
             {
-                facebookInfoID.Value = aInfo.FacebookInfo.FacebookId;
-                facebookInfoName.Value = aInfo.FacebookInfo.FullName;
+                facebookInfoID.Value = accountInfo.FacebookInfo.FacebookId;
+                facebookInfoName.Value = accountInfo.FacebookInfo.FullName;
             }
 
             // Steam Info
-            if (aInfo.SteamInfo != null)
+            if (accountInfo.SteamInfo != null)
             {
-                steamInfoID.Value = aInfo.SteamInfo.SteamId;
-                steamInfoCountry.Value = aInfo.SteamInfo.SteamCountry;
+                steamInfoID.Value = accountInfo.SteamInfo.SteamId;
+                steamInfoCountry.Value = accountInfo.SteamInfo.SteamCountry;
                 // The currency and activation status are enums and are stored as their names.
-                steamInfoCurrency.Value = aInfo.SteamInfo.SteamCurrency.ToString();
-                steamInfoActivation.Value = aInfo.SteamInfo.SteamActivationStatus.ToString();
+                steamInfoCurrency.Value = accountInfo.SteamInfo.SteamCurrency.ToString();
+                steamInfoActivation.Value = accountInfo.SteamInfo.SteamActivationStatus.ToString();
             }
 
             // GameCenterInfo
-            if (aInfo.GameCenterInfo != null)
+            if (accountInfo.GameCenterInfo != null)
             {
-                gameCenterInfoID.Value = aInfo.GameCenterInfo.GameCenterId;
+                gameCenterInfoID.Value = accountInfo.GameCenterInfo.GameCenterId;
             }
 
             // IOSInfo
-            if (aInfo.IosDeviceInfo != null)
+            if (accountInfo.IosDeviceInfo != null)
             {
-                iOSInfoDeviceID.Value = aInfo.IosDeviceInfo.IosDeviceId;
+                iOSInfoDeviceID.Value = accountInfo.IosDeviceInfo.IosDeviceId;
             }
 
             // AndroidDeviceInfo
-            if (aInfo.AndroidDeviceInfo != null)
+            if (accountInfo.AndroidDeviceInfo != null)
             {
-                androidInfoDeviceID.Value = aInfo.AndroidDeviceInfo.AndroidDeviceId;
+                androidInfoDeviceID.Value = accountInfo.AndroidDeviceInfo.AndroidDeviceId;
             }
 
             // KongregateInfo
-            if (aInfo.KongregateInfo != null)
+            if (accountInfo.KongregateInfo != null)
             {
-                kongregateInfoID.Value = aInfo.KongregateInfo.KongregateId;
-                kongregateInfoName.Value = aInfo.KongregateInfo.KongregateName;
+                kongregateInfoID.Value = accountInfo.KongregateInfo.KongregateId;
+                kongregateInfoName.Value = accountInfo.KongregateInfo.KongregateName;
             }
 
             // TwitchInfo
-            if (aInfo.TwitchInfo != null)
+            if (accountInfo.TwitchInfo != null)
             {
-                twitchID.Value = aInfo.TwitchInfo.TwitchId;
-                twitchUsername.Value = aInfo.TwitchInfo.TwitchUserName;
+                twitchID.Value = accountInfo.TwitchInfo.TwitchId;
+                twitchUsername.Value = accountInfo.TwitchInfo.TwitchUserName;
             }
 
             // PSNIfo
-            if (aInfo.PsnInfo != null)
+            if (accountInfo.PsnInfo != null)
             {
-                PSNInfoAccountID.Value = aInfo.PsnInfo.PsnAccountId;
-                PSNInfoOnlineID.Value = aInfo.PsnInfo.PsnOnlineId;
+                PSNInfoAccountID.Value = accountInfo.PsnInfo.PsnAccountId;
+                PSNInfoOnlineID.Value = accountInfo.PsnInfo.PsnOnlineId;
             }
 
             // GoogleInfo
-            if (aInfo.GoogleInfo != null)
+            if (accountInfo.GoogleInfo != null)
             {
-                googleInfoID.Value = aInfo.GoogleInfo.GoogleId;
-                googleInfoEmail.Value = aInfo.GoogleInfo.GoogleEmail;
+                googleInfoID.Value = accountInfo.GoogleInfo.GoogleId;
+                googleInfoEmail.Value = accountInfo.GoogleInfo.GoogleEmail;
                 // The Locale and Gender variables are filled in the reverse order of their
                 // declaration; each value still goes to the field that matches its name.
-                googleInfoGender.Value = aInfo.GoogleInfo.GoogleGender;
-                googleInfoLocale.Value = aInfo.GoogleInfo.GoogleLocale;
+                googleInfoGender.Value = accountInfo.GoogleInfo.GoogleGender;
+                googleInfoLocale.Value = accountInfo.GoogleInfo.GoogleLocale;
             }
 
             // XBoxInfo
-            if (aInfo.XboxInfo != null)
+            if (accountInfo.XboxInfo != null)
             {
-                XBOXInfoID.Value = aInfo.XboxInfo.XboxUserId;
+                XBOXInfoID.Value = accountInfo.XboxInfo.XboxUserId;
             }
 
             // CustomIDInfo
-            if (aInfo.CustomIdInfo != null)
+            if (accountInfo.CustomIdInfo != null)
             {
-                customIDInfoID.Value = aInfo.CustomIdInfo.CustomId;
+                customIDInfoID.Value = accountInfo.CustomIdInfo.CustomId;
             }
 
 
